@@ -1,26 +1,15 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Caltevex.Bmt.Model.DataAccess.Dbml.Fundamental;
 using Caltevex.Bmt.Model.DataAccess.Dbml.Work;
 using System.Text;
-using Caltevex.Bmt.InterDepartmental.Response;
-using Caltevex.Bmt.InterDepartmental.ComDefine;
-using Caltevex.Bmt.BMTool.Models;
-using C1.WPF.FlexReport;
 using Microsoft.VisualBasic.FileIO;
 using Caltevex.Bmt.Model.DataAccess.Entity;
 using Caltevex.Bmt.BMTool.Utility;
 using Model.DataAccess.Transactions;
-using C1.C1Excel;
-using Caltevex.Bmt.BMTool.Models.Entity;
 using System.Data.Linq;
 using System.Transactions;
 using System.Security.Cryptography;
-using Caltevex.Bmt.Model.DataAccess.Dbml.BIOT110;
-using Caltevex.Bmt.DataAccess.Dbml.Master;
-using Caltevex.Bmt.Model.DataAccess.Dbml.Master;
-using Caltevex.Bmt.BMTool.Models.Response.S30.CallDetail;
 
 namespace Caltevex.Bmt.Model.DataAccess
 {
@@ -914,13 +903,13 @@ namespace Caltevex.Bmt.Model.DataAccess
                     // is missing, the loop body never runs and Success is returned.
                     if (item.WIVAL != (int)EPSTTLResult.Success)
                     {
-                        if (item.WIVAL == (int)EPSTTLResult.CodeError2)
+                        if (item.WIVAL == (int)EPSTTLResult.UtiwakeCdIsNothing)
                         {
                             // The error detail is read from the @@ERR_INF2 row by reusing this
                             // query text.
                             WriteUtiwakeCdNothingLog(bld.ToString());
                         }
-                        else if (item.WIVAL == (int)EPSTTLResult.CodeError3)
+                        else if (item.WIVAL == (int)EPSTTLResult.MasterDataIsNothing)
                         {
                             WriteMasterCdNothingLog(bld.ToString());
                         }

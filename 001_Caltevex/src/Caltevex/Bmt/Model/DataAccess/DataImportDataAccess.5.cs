@@ -4,13 +4,11 @@ using System.Linq;
 using System.Text;
 using System.Linq.Expressions;
 using System.Transactions;
-using Caltevex.Bmt.BMTool.Resource;
 using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.Model.DataAccess.Dbml;
 using Caltevex.Bmt.Model.DataAccess.Dbml.Masters;
 using Caltevex.Bmt.Model.DataAccess.Dbml.Work;
 using Caltevex.Bmt.Model.DataAccess.Entity;
-using Caltevex.Bmt.BMTool.Enum;
 
 namespace Caltevex.Bmt.Model.DataAccess
 {

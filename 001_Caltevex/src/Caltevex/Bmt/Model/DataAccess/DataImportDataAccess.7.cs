@@ -7,11 +7,8 @@ using System.Linq;
 using System.Text;
 using System.Transactions;
 
-using Caltevex.Bmt.BMTool.Enum;
 using Caltevex.Bmt.BMTool.Utility;
-using Caltevex.Bmt.BMToolLib.SysUtil;
 using Caltevex.Bmt.Model.DataAccess.Entity;
-using Caltevex.Bmt.Model.LogicAccess;
 using SubSystem = Model.DataAccess.Transactions.CommonCodeMaster;
 using Table = Caltevex.Bmt.Model.DataAccess.Dbml.Masters;
 /// <summary>

@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Caltevex.Bmt.Common;
-using Caltevex.Bmt.Common.Extensions;
-using Caltevex.Bmt.Common.Logging;
 using Caltevex.Bmt.Model.DataAccess.Dbml.Masters;
-using Caltevex.Bmt.Model.DataAccess.Dbml.Slips;
 using Caltevex.Bmt.Model.DataAccess.Entity;
-using Caltevex.Bmt.Model.DataAccess.QueryBuilder;
-using Caltevex.Bmt.Common.Const;
 using System.Data.Linq;
 
 namespace Caltevex.Bmt.Model.DataAccess

@@ -14,7 +14,6 @@ using Caltevex.Bmt.Model.DataAccess.Dbml.Masters;
 using Caltevex.Bmt.Model.DataAccess.Entity;
 using Caltevex.Bmt.Model.Model.Home;
 using System.Text;
-using Caltevex.Bmt.BMTool.Utility.LogFileManager;
 using System.Reflection;
 using Caltevex.Bmt.BMTCommon;
 

@@ -247,7 +247,7 @@ namespace Caltevex.Bmt.Model.DataAccess
                 return "1000000000000000";
             }
 
-            var updateDepartmentCode = new 部課コード採番Ｍ()
+            var updateDepartmentCode = new Dbml.Masters.部課コード採番Ｍ()
             {
                 最新部課コード = newCode,
                 更新日時 = DateTime.Now,

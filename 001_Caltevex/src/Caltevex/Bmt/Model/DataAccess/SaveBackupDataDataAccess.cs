@@ -181,13 +181,13 @@ namespace Caltevex.Bmt.Model.DataAccess
         /// Retrieve system management
         /// </summary>
         /// <returns>System management</returns>
-        public システム管理Ｍ GetSystemManagement()
+        public Dbml.Masters.システム管理Ｍ GetSystemManagement()
         {
             Logger.TraceBeginMethod(GetType());
 
             // Single throws InvalidOperationException when the table is empty or holds more than
             // one row. The masters database must therefore hold exactly one system management row.
-            システム管理Ｍ systemManagement = this.mdcx.システム管理Ｍ.Single();
+            Dbml.Masters.システム管理Ｍ systemManagement = this.mdcx.システム管理Ｍ.Single();
 
             Logger.TraceEndMethod(GetType());
 

@@ -1,8 +1,4 @@
-using Caltevex.Bmt.Model.DataAccess.Dbml.Excuter;
-using Caltevex.Bmt.Model.DataAccess.Dbml.IF;
-using Caltevex.Bmt.Model.DataAccess.Dbml.log;
 using Caltevex.Bmt.Model.DataAccess.Entity;
-using Caltevex.Bmt.Model.Logic.Entity;
 #pragma warning disable 1591
 
 namespace Caltevex.Bmt.Model.DataAccess.Dbml.Work {
