@@ -51,7 +51,8 @@ public sealed class Session
 
     void OpenPg()
     {
-        Pg = new NpgsqlConnection(PgConnectionString);
+        // not pooled: a KILLed session's PostgreSQL connection must not come back from a pool
+        Pg = new NpgsqlConnection(new NpgsqlConnectionStringBuilder(PgConnectionString) { Pooling = false }.ConnectionString);
         Pg.Open();
         lock (SpidLock)
         {
@@ -161,13 +162,18 @@ public sealed class Session
                 if (m.Value.Type == 0x06)
                 {
                     Attention = true;
-                    try { Current?.Cancel(); } catch { }
+                    if (Trace) Console.WriteLine($"[{Spid}] attention{(Current != null ? ", cancelling" : "")}");
+                    try { Current?.Cancel(); } catch (Exception e) { if (Trace) Console.WriteLine($"[{Spid}] cancel failed: {e.Message}"); }
                 }
                 _queue.Add(m.Value);
             }
         }
         catch { }
-        finally { try { _queue.CompleteAdding(); } catch { } }
+        finally
+        {
+            try { Current?.Cancel(); } catch { } // the client has gone: stop its work
+            try { _queue.CompleteAdding(); } catch { }
+        }
     }
 
     void SendPreLogin()
@@ -229,8 +235,12 @@ public sealed class Session
         return true;
     }
 
+    /// <summary>STANDIN_TRACE=1 logs every request to standard output.</summary>
+    static readonly bool Trace = Environment.GetEnvironmentVariable("STANDIN_TRACE") == "1";
+
     void Handle(byte type, byte status, byte[] data)
     {
+        if (Trace) Console.WriteLine($"[{Spid}] request type 0x{type:X2}{(type == 0x01 ? ": " + Encoding.Unicode.GetString(data, BitConverter.ToInt32(data, 0), data.Length - BitConverter.ToInt32(data, 0)) : type == 0x0E ? " tm " + BitConverter.ToUInt16(data, BitConverter.ToInt32(data, 0)) : "")}");
         if ((status & 0x18) != 0) ResetConnection();
         var resp = NewResponse();
         var engine = new Engine(this, resp);
@@ -247,7 +257,7 @@ public sealed class Session
                         engine.RunBatch(sql);
                         break;
                     }
-                case 0x03: engine.RunRpc(data); break;
+                case 0x03: engine.RunRpc(data, Trace); break;
                 case 0x0E: TransactionRequest(data, resp); break;
                 default:
                     resp.Error(40000, $"TDS packet type 0x{type:X2} is not served by the stand-in.");
@@ -257,7 +267,7 @@ public sealed class Session
         }
         catch (Exception e) when (e is not IOException and not SocketException)
         {
-            resp.Error(50000, e.Message);
+            if (!Attention) resp.Error(50000, e.Message);
             resp.Done(0xFD, TdsResponse.DoneError, 0, 0);
         }
         resp.End();
@@ -266,7 +276,7 @@ public sealed class Session
     static string FirstWord(string sql)
     {
         var t = sql.TrimStart();
-        int i = 0; while (i < t.Length && char.IsLetter(t[i])) i++;
+        int i = 0; while (i < t.Length && (char.IsLetter(t[i]) || t[i] == '_')) i++;
         return i == 0 ? "EXECUTE" : t[..i].ToUpperInvariant();
     }
 

@@ -163,8 +163,9 @@ public sealed class TdsType
         return ms.ToArray();
     }
 
+    // datetime keeps 1/300 s; PostgreSQL's timestamp(3) keeps milliseconds, so values are compared at that precision
     static DateTime ReadDateTime(int days, uint ticks300) =>
-        new DateTime(1900, 1, 1).AddDays(days).AddTicks((long)Math.Round(ticks300 * 100000.0 / 3.0));
+        new DateTime(1900, 1, 1).AddDays(days).AddMilliseconds(Math.Round(ticks300 * 10 / 3.0));
     static DateTime ReadDate(TdsReader r)
     {
         int days = r.Byte() | r.Byte() << 8 | r.Byte() << 16;

@@ -427,6 +427,7 @@ public sealed partial class TSqlTranslator
                 "ISNULL" when f.Parameters.Count == 2 => "COALESCE(" + Args() + ")",
                 "GETDATE" when f.Parameters.Count == 0 => "CAST(clock_timestamp() AS timestamp(3))",
                 "LEN" when f.Parameters.Count == 1 => "length(rtrim(" + Args() + "))",
+                "UNICODE" when f.Parameters.Count == 1 => "ascii(" + Args() + ")", // LINQ to SQL compares char members through it
                 "UPPER" or "LOWER" or "LTRIM" or "RTRIM" or "REPLACE" or "SUBSTRING" or "LEFT" or "RIGHT" or "ABS" or "ROUND" or "FLOOR" or "CEILING"
                     => name.ToLowerInvariant() + "(" + Args() + ")",
                 "OBJECT_ID" when f.Parameters.Count is 1 or 2 && f.Parameters[0] is StringLiteral s => $"to_regclass({L(RegName(s.Value))})",
@@ -449,8 +450,7 @@ public sealed partial class TSqlTranslator
         /// <summary>The PostgreSQL relation name (for to_regclass) of a T-SQL object name given as a string.</summary>
         string RegName(string objectName)
         {
-            var parser = new TSql160Parser(true);
-            var name = parser.ParseSchemaObjectName(new StringReader(objectName), out var errors);
+            var name = Parser.ParseSchemaObjectName(new StringReader(objectName), out var errors);
             if (errors.Count > 0 || name == null) throw new TSqlException(102, $"Incorrect syntax near '{objectName}'.");
             var (schema, table) = Resolve(name);
             return schema == null ? "pg_temp." + QRaw(table) : QRaw(schema) + "." + QRaw(table);
@@ -473,12 +473,15 @@ public sealed partial class TSqlTranslator
                         BooleanComparisonType.LessThanOrEqualTo or BooleanComparisonType.NotGreaterThan => " <= ",
                         _ => throw Unsupported(c),
                     };
-                    return Expr(c.FirstExpression) + op + Expr(c.SecondExpression);
+                    return Flag(c.FirstExpression, c.SecondExpression) + op + Flag(c.SecondExpression, c.FirstExpression);
                 case BooleanBinaryExpression bb:
                     return Bool(bb.FirstExpression) + (bb.BinaryExpressionType == BooleanBinaryExpressionType.And ? " AND " : " OR ") + Bool(bb.SecondExpression);
                 case BooleanNotExpression n: return "NOT " + Bool(n.Expression);
                 case BooleanParenthesisExpression p: return "(" + Bool(p.Expression) + ")";
-                case BooleanIsNullExpression isNull: return Expr(isNull.Expression) + (isNull.IsNot ? " IS NOT NULL" : " IS NULL");
+                case BooleanIsNullExpression isNull:
+                    // A string parameter comes untyped; alone in IS NULL PostgreSQL could not determine its type.
+                    var tested = isNull.Expression is VariableReference ? "CAST(" + Expr(isNull.Expression) + " AS text)" : Expr(isNull.Expression);
+                    return tested + (isNull.IsNot ? " IS NOT NULL" : " IS NULL");
                 case InPredicate inp:
                     return Expr(inp.Expression) + (inp.NotDefined ? " NOT IN (" : " IN (")
                         + (inp.Subquery != null ? Query(inp.Subquery.QueryExpression, null) : string.Join(", ", inp.Values.Select(Expr))) + ")";
@@ -501,6 +504,10 @@ public sealed partial class TSqlTranslator
                     throw Unsupported(b);
             }
         }
+
+        /// <summary>LINQ to SQL compares a bit parameter with 1/0 (@p0 = 1); PostgreSQL has no boolean = integer.</summary>
+        string Flag(ScalarExpression e, ScalarExpression other) =>
+            e is VariableReference && other is IntegerLiteral { Value: "0" or "1" } ? "CAST(" + Expr(e) + " AS integer)" : Expr(e);
 
         /// <summary>EXISTS (SELECT * FROM sys.objects WHERE object_id = OBJECT_ID(N'name') [AND type in (N'U')]) →
         /// a test on PostgreSQL's catalog (type U: an ordinary table).</summary>

@@ -16,13 +16,17 @@ public sealed partial class TSqlTranslator : ITSqlTranslator
     // A batch that is only a (bracketed, possibly qualified) procedure name: implicit EXEC.
     static readonly Regex BareName = new(@"^\s*((?:\[[^\]]+\]|[^\s\[\].;'()]+)(?:\.(?:\[[^\]]*\]|[^\s\[\].;'()]*)){0,2})\s*;?\s*$");
 
+    // Building a parser is costly (the import sends one INSERT per record); one per thread is kept.
+    [ThreadStatic] static TSql160Parser? parserOfThread;
+    internal static TSql160Parser Parser => parserOfThread ??= new TSql160Parser(true);
+
     public string PgSchemaOf(string database) => PgName(database);
 
     public string PgName(string identifier) => identifier.Normalize(NormalizationForm.FormKC).ToLowerInvariant();
 
     public List<Statement> Translate(string batch, TranslationContext context)
     {
-        var parser = new TSql160Parser(true);
+        var parser = Parser;
         var fragment = parser.Parse(new StringReader(batch), out var errors);
         if (errors.Count > 0)
         {
@@ -135,9 +139,9 @@ public sealed partial class TSqlTranslator : ITSqlTranslator
                     output.Add(Pg("CREATE SCHEMA IF NOT EXISTS " + QRaw(Schema(null))));
                     break;
                 case CreateSynonymStatement syn: CreateSynonym(syn, output); break;
-                case CreateDatabaseStatement cd: output.Add(new CreateDatabaseStatement { Name = cd.DatabaseName.Value }); break;
-                case CreateProcedureStatement cp: output.Add(CreateProcedure(cp)); break;
-                case UseStatement use:
+                case Sd.CreateDatabaseStatement cd: output.Add(new CreateDatabaseStatement { Name = cd.DatabaseName.Value }); break;
+                case Sd.CreateProcedureStatement cp: output.Add(CreateProcedure(cp)); break;
+                case Sd.UseStatement use:
                     database = use.DatabaseName.Value;
                     output.Add(new UseStatement { Database = use.DatabaseName.Value });
                     break;
@@ -279,7 +283,7 @@ public sealed partial class TSqlTranslator : ITSqlTranslator
             return result;
         }
 
-        Statement CreateProcedure(CreateProcedureStatement cp)
+        Statement CreateProcedure(Sd.CreateProcedureStatement cp)
         {
             var name = cp.ProcedureReference.Name;
             if (name.DatabaseIdentifier != null || name.ServerIdentifier != null || cp.Options.Count > 0 || cp.MethodSpecifier != null) throw Unsupported(cp);
