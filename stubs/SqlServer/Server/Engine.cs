@@ -29,14 +29,7 @@ public sealed class SqlError(int number, string message) : Exception(message)
 public sealed partial class Engine(Session session, TdsResponse resp)
 {
     public const byte Done = 0xFD, DoneProc = 0xFE, DoneInProc = 0xFF;
-    static ITSqlTranslator? _translator;
-    public static ITSqlTranslator Translator => _translator ??= CreateTranslator();
-
-    static ITSqlTranslator CreateTranslator()
-    {
-        var t = Type.GetType("SqlServerStandIn.Translation.TSqlTranslator");
-        return t != null ? (ITSqlTranslator)Activator.CreateInstance(t)! : new PassThroughTranslator();
-    }
+    public static ITSqlTranslator Translator { get; } = new Translation.TSqlTranslator();
 
     sealed class Frame { public bool Returned; public int Status; }
 
