@@ -38,6 +38,13 @@ namespace Livet.Commands
 
         public void RaiseCanExecuteChanged()
         {
+            // DataImportViewModel raises it from its worker thread; the buttons listen on the UI thread.
+            var dispatcher = DispatcherHelper.UIDispatcher;
+            if (dispatcher != null && !dispatcher.CheckAccess())
+            {
+                dispatcher.BeginInvoke(new Action(RaiseCanExecuteChanged));
+                return;
+            }
             CanExecuteChanged?.Invoke(this, EventArgs.Empty);
         }
     }

@@ -117,6 +117,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels
 
         public void ChangeLogging()
         {
+            Logger.SetLogSwitch(IsLogging);
         }
         #endregion
 

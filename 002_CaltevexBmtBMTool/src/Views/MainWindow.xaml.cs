@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Navigation;
 
+using Caltevex.Bmt.BMTool.Commands.Navigation;
 using Caltevex.Bmt.BMTool.Models;
 using Caltevex.Bmt.BMTool.Properties;
 using Caltevex.Bmt.BMTool.ViewModels.Backup;
@@ -81,10 +82,12 @@ namespace Caltevex.Bmt.BMTool.Views
         {
             CloseSplash();
 
-            canClose = !isVisible;
-
             if (_main != null)
             {
+                // Before the window exists (App's first SwitchTarget) there is nothing to keep
+                // open, so the close flag is left alone.
+                canClose = !isVisible;
+
                 lock (_main)
                 {
                     _main.ProgressSheet.Visibility = isVisible ? Visibility.Visible : Visibility.Hidden;
@@ -197,12 +200,12 @@ namespace Caltevex.Bmt.BMTool.Views
         {
             switch (e.NewValue)
             {
-                // Any mode other than Default is shown as backup reference mode.
-                case ToolMode.Default:
+                // Any mode other than Normal is shown as backup reference mode.
+                case ToolMode.Normal:
                     _main.Title = "ビリング管理ツール";
                     _main.Background = new SolidColorBrush(System.Windows.Media.Colors.White);
                     break;
-                case ToolMode.Backup:
+                case ToolMode.BackupReference:
                 default:
                     _main.Title = "ビリング管理ツール - バックアップ参照モード";
                     _main.Background = new SolidColorBrush(Color.FromArgb(255, 237, 255, 235));
@@ -221,6 +224,10 @@ namespace Caltevex.Bmt.BMTool.Views
 
             // Quit closes whatever handlers were added here, and each Loaded adds Close once more.
             _quitApplication += Close;
+
+            // The home page is shown through the same command as every return home. The splash
+            // below stays until the page has loaded and calls ShowProgress(false).
+            BMTCommands.GoHome.Execute(null);
 
             // The splash is shown after the main window loads and stays until the first
             // ShowProgress call.

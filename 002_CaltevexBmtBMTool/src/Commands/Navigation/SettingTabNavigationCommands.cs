@@ -1,10 +1,7 @@
 using Livet.Commands;
-using Caltevex.Bmt.BMTCommon.Entity;
 using Caltevex.Bmt.BMTCommon.Utility;
 using Caltevex.Bmt.BMTool.Models;
 using Caltevex.Bmt.BMTool.Views.Home;
-using Caltevex.Bmt.BMTool.Views.Setting;
-using Caltevex.Bmt.Model.Model.Common;
 
 namespace Caltevex.Bmt.BMTool.Commands.Navigation
 {

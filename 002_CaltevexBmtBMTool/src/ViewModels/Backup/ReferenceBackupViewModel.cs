@@ -15,7 +15,7 @@ using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Forms;
-using Caltevex.Bmt.BMTCommon.Const.MessageId;
+using Caltevex.Bmt.BMTCommon.Constants;
 
 namespace Caltevex.Bmt.BMTool.ViewModels.Backup
 {
@@ -391,7 +391,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
             // currently present.
             this.BackupFileList = new ObservableCollection<string>(this._model.DumpFileList);
 
-            if (BMTMessageBox.Confirm(BMTMessages.C0014) != MessageBoxResult.OK)
+            if (BMTMessageBox.Confirm(BMTMessages.Confirmation.C0014) != MessageBoxResult.OK)
             {
                 // On cancel the list is refreshed once more to pick up changes made while the
                 // dialog was open.
@@ -410,14 +410,14 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
             // バックアップ要否フラグが前回バックアップ時以降にデータ更新があったか否か
             if (!_backupModel.FillIsBackupDataUpdated())
             {
-                BMTMessageBox.Error(BMTMessages.E0002);
+                BMTMessageBox.Error(BMTMessages.Error.E0002);
                 return;
             }
             // The backup question is asked only when data changed since the last backup. Yes backs
             // up first, No switches without a backup, and Cancel or closing the box aborts.
             if (_backupModel.IsBackupDataUpdated)
             {
-                MessageBoxResult messageBoxResult = BMTMessageBox.Confirm(MessageBoxButton.YesNoCancel, BMTMessages.C0015);
+                MessageBoxResult messageBoxResult = BMTMessageBox.Confirm(MessageBoxButton.YesNoCancel, BMTMessages.Confirmation.C0015);
                 switch (messageBoxResult)
                 {
                     case MessageBoxResult.Yes:
@@ -503,12 +503,12 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
                     break;
                 case ReferenceResult.BackupFailed:
                     // データバックアップに失敗しました。
-                    BMTMessageBox.Error(BMTMessages.E0028);
+                    BMTMessageBox.Error(BMTMessages.Error.E0028);
                     // Returning here skips the tool mode change and the success message.
                     return;
                 case ReferenceResult.ReferenceFailed:
                     // 保存データ参照処理に失敗しました。
-                    BMTMessageBox.Error(BMTMessages.E0029);
+                    BMTMessageBox.Error(BMTMessages.Error.E0029);
                     return;
                 default:
                     // This is reached only if DoWork sets a value other than the three handled
@@ -521,7 +521,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
 
             // 成功時はメッセージを表示
             // 保存データベースへの切替処理を終了しました。
-            BMTMessageBox.Information(BMTMessages.I0010);
+            BMTMessageBox.Information(BMTMessages.Information.I0010);
 
             return;
         }

@@ -13,7 +13,7 @@ using Caltevex.Bmt.BMTool.Properties;
 using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.BMTool.Views;
 using Caltevex.Bmt.Model.Model.Backup;
-using Caltevex.Bmt.BMTCommon.Const.MessageId;
+using Caltevex.Bmt.BMTCommon.Constants;
 using Caltevex.Bmt.BMTCommon.Utility;
 
 namespace Caltevex.Bmt.BMTool.ViewModels.Backup
@@ -357,7 +357,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
                 MainWindow.ShowProgress(false);
 
                 // データベースの処理中にエラーが発生しました。
-                BMTMessageBox.Error(BMTMessages.E0002);
+                BMTMessageBox.Error(BMTMessages.Error.E0002);
                 return;
             }
 
@@ -519,7 +519,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
             if (!Directory.Exists(this.BackupFolderPath))
             {
                 //選択されたディレクトリは存在しません。
-                BMTMessageBox.Exclamentation(BMTMessages.W0025);
+                BMTMessageBox.Exclamentation(BMTMessages.Exclamentation.W0025);
                 return;
             }
 
@@ -527,7 +527,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
             if (InvalidPathFormat(BackupFilePath))
             {
                 // パスの形式が無効です。
-                BMTMessageBox.Exclamentation(BMTMessages.W0027);
+                BMTMessageBox.Exclamentation(BMTMessages.Exclamentation.W0027);
                 return;
             }
 
@@ -539,7 +539,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
             {
                 //ファイルパスに次の文字は使用できません。
                 // \/:*?"<>'|
-                BMTMessageBox.Exclamentation(BMTMessages.W0024);
+                BMTMessageBox.Exclamentation(BMTMessages.Exclamentation.W0024);
                 return;
             }
 
@@ -547,7 +547,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
             if (Path.GetExtension(BackupFilePath) != ".dmp")
             {
                 //ファイル名が不正です。
-                BMTMessageBox.Error(BMTMessages.E0027);
+                BMTMessageBox.Error(BMTMessages.Error.E0027);
                 return;
             }
 
@@ -556,12 +556,12 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
             {
                 // フォルダ存在時の警告
                 // 指定したファイルは既に存在します。
-                BMTMessageBox.Exclamentation(BMTMessages.W0017);
+                BMTMessageBox.Exclamentation(BMTMessages.Exclamentation.W0017);
                 return;
             }
 
             // 保存ボタン押下確認
-            if (BMTMessageBox.Confirm(BMTMessages.C0013) == MessageBoxResult.OK)
+            if (BMTMessageBox.Confirm(BMTMessages.Confirmation.C0013) == MessageBoxResult.OK)
             {
                 BackgroundWorker worker = new BackgroundWorker();
                 worker.DoWork += (sender, args) => {
@@ -601,7 +601,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
                 if (!this._model.UpdateSystemManagementsDataUpdateFlg())
                 {
                     // データ更新フラグの更新に失敗しました
-                    BMTMessageBox.Error(BMTMessages.E0026);
+                    BMTMessageBox.Error(BMTMessages.Error.E0026);
                 }
 
                 // 一時コピーデータベースを減圧する
@@ -619,7 +619,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
                 MainWindow.ShowProgress(false);
 
                 // データ保存処理に失敗しました。
-                BMTMessageBox.Error(BMTMessages.E0025);
+                BMTMessageBox.Error(BMTMessages.Error.E0025);
             }
 
         }
@@ -641,12 +641,12 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
             MainWindow.ShowProgress(false);
 
             // データの保存を終了しました。
-            BMTMessageBox.Information(BMTMessages.I0009);
+            BMTMessageBox.Information(BMTMessages.Information.I0009);
 
             if (!((bool)e.Result))
             {
                 // データベースの圧縮に失敗しました。
-                BMTMessageBox.Error(BMTMessages.E0008);
+                BMTMessageBox.Error(BMTMessages.Error.E0008);
             }
 
             if (fillSucceeded)
@@ -657,7 +657,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
             else
             {
                 // データベースの処理中にエラーが発生しました。
-                BMTMessageBox.Error(BMTMessages.E0002);
+                BMTMessageBox.Error(BMTMessages.Error.E0002);
 
                 // 新しいコレクションを渡しておく
                 this.TermEndYearMonthList = new ObservableCollection<DateTime>();

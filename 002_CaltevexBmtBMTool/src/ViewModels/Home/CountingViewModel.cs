@@ -11,7 +11,7 @@ using Caltevex.Bmt.BMTool.Models;
 using Caltevex.Bmt.BMTool.Properties;
 using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.BMTool.Views;
-using Caltevex.Bmt.Model.DataAccess.Dbml.Transactions;
+using Model.DataAccess.Transactions;
 using Caltevex.Bmt.Model.DataAccess.Entity;
 using Caltevex.Bmt.Model.Model.Home;
 
@@ -290,10 +290,10 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
 
         private void updateComboBoxWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Division screens load conditions by department code, and all other screens load by
+            // By-department screens load conditions by department code, and all other screens load by
             // line number. The month is converted with ToYearMonthString, while Initialize passes
             // CurrentYearMonth straight through.
-            if (CommonItemStateHolder.CurrentContentType == ContentType.Division)
+            if (CommonItemStateHolder.CurrentContentType == ContentType.ByDepartment)
             {
                 e.Result = _model.FillSearchConditionListByDepartmentCode(CommonItemStateHolder.SelectedDepartmentCode,
                     SelectedYearMonth.ToYearMonthString());
@@ -449,7 +449,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
 
         private void initializeWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            if (CommonItemStateHolder.CurrentContentType == ContentType.Division)
+            if (CommonItemStateHolder.CurrentContentType == ContentType.ByDepartment)
             {
                 e.Result =
                     _model.FillSearchConditionListByDepartmentCode(
@@ -529,13 +529,13 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             // is shown again only for the fetch stage.
             MainWindow.ShowProgress(false);
 
-            if (result == SearchResultStatus.SQLException)
+            if (result == SearchResultStatus.Error)
             {
                 BMTMessageBox.Error("(E0002)データベースの処理中にエラーが発生しました。");
                 return;
             }
 
-            if (result == SearchResultStatus.NumberOfSearchResultLimitExceeded)
+            if (result == SearchResultStatus.LimitCountOver)
             {
                 BMTMessageBox.Exclamentation(
                     "(W0001)絞り込み結果が表示可能件数{0:#,##0}件を超過したため、表示できません。\n" +
@@ -544,15 +544,15 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                 return;
             }
 
-            // With the confirmable status, Cancel stops the search and OK continues to the fetch.
-            // The NoSearchResult check comes after this and does not depend on the confirmation.
-            if (result == SearchResultStatus.NumberOfSearchResultLimitExceededButIsConfirmable &&
+            // With the warning status, Cancel stops the search and OK continues to the fetch.
+            // The NoResultExist check comes after this and does not depend on the confirmation.
+            if (result == SearchResultStatus.WarningCountOver &&
                 BMTMessageBox.Confirm("(C0001)データ抽出に時間がかかりますがよろしいですか？")
                 == MessageBoxResult.Cancel)
             {
                 return;
             }
-            if (result == SearchResultStatus.NoSearchResult)
+            if (result == SearchResultStatus.NoResultExist)
             {
                 BMTMessageBox.Exclamentation("(W0026)抽出条件に該当するデータがありません。");
                 return;

@@ -1,11 +1,9 @@
-using Livet.Messaging;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using Livet;
 using Livet.Commands;
 using Caltevex.Bmt.BMTool.Models;
-using Livet.Messaging.Windows;
 using System.Windows;
 using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.BMTool.Commands.Navigation;
@@ -13,7 +11,6 @@ using System.Threading.Tasks;
 using System.IO;
 using Caltevex.Bmt.Model.Model.Home;
 using Caltevex.Bmt.BMTool.Properties;
-using Caltevex.Bmt.BMTCommon.Models;
 using Caltevex.Bmt.Model;
 using Caltevex.Bmt.BMTCommon.Utility;
 using System.Windows.Forms;
@@ -384,76 +381,76 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
         /// <returns><c>ImportCheckResult</c></returns>
         private ImportCheckResult GetImportCheckResult()
         {
-            ImportCheckResult resultCode = ImportCheckResult.undefined;
+            ImportCheckResult resultCode = ImportCheckResult.Undefind;
 
-            // In BackupReference mode the TRANDB names are used; in every other mode the TRANINDB
-            // names are used.
+            // The size check looks at the databases the import writes to: the TRANINDB names in
+            // BackupReference mode (as CommonItemStateHolder's connection strings), else TRANDB.
             bool isChangeMode = CommonItemStateHolder.CurrentToolMode == ToolMode.BackupReference;
 
             resultCode = _model.GetImportCheckResult(
                 this.FolderPath, 
                 Settings.Default.WorkFolder, 
                 Settings.Default.MargeFolder,
-                isChangeMode ? Settings.Default.TRANDB1DBName : Settings.Default.TRANINDB1DBName,
-                isChangeMode ? Settings.Default.TRANDB2DBName : Settings.Default.TRANINDB2DBName,
-                isChangeMode ? Settings.Default.TRANDB3DBName : Settings.Default.TRANINDB3DBName
+                isChangeMode ? Settings.Default.TRANINDB1DBName : Settings.Default.TRANDB1DBName,
+                isChangeMode ? Settings.Default.TRANINDB2DBName : Settings.Default.TRANDB2DBName,
+                isChangeMode ? Settings.Default.TRANINDB3DBName : Settings.Default.TRANDB3DBName
                 );
                 
             // This runs on a worker thread, so every message is posted to the UI dispatcher and
-            // not shown directly. Only GoAssortingDepartment and Success lead to an import. Any
-            // other value is returned as a failure, and undefined or unknown values throw.
+            // not shown directly. Only SectionNotFound and Success lead to an import. Any
+            // other value is returned as a failure, and Undefind or unknown values throw.
             switch (resultCode)
             {
-                case ImportCheckResult.undefined:
+                case ImportCheckResult.Undefind:
                     throw new NotImplementedException(NOT_IMPLEMENTED_MSG);
 
-                case ImportCheckResult.CanNotConvert:
+                case ImportCheckResult.InvalidFormat:
                     DispatcherHelper.BeginInvoke(new Action(() => { BMTMessageBox.Error("(E0045){0}はデータ形式が不正、または請求データではありません。", _model.LastReadFileName); }));
-                    resultCode = ImportCheckResult.CanNotConvert;
+                    resultCode = ImportCheckResult.InvalidFormat;
                     break;
 
-                case ImportCheckResult.ExistIllegalFile:
+                case ImportCheckResult.InvalidFileName:
                     DispatcherHelper.BeginInvoke(new Action(() => { BMTMessageBox.Error("(E0044){0}:不正なファイル名のデータが存在します。", _model.LastReadFileName); }));
-                    resultCode = ImportCheckResult.ExistIllegalFile;
+                    resultCode = ImportCheckResult.InvalidFileName;
                     break;
 
-                case ImportCheckResult.NotFoundCodeFile:
+                case ImportCheckResult.CodeNothing:
                     DispatcherHelper.BeginInvoke(new Action(() => { BMTMessageBox.Exclamentation("(W0023)コード表が読み込まれていません。コード表の読込／更新処理を実施してください。"); }));
-                    resultCode = ImportCheckResult.NotFoundCodeFile;
+                    resultCode = ImportCheckResult.CodeNothing;
                     break;
 
-                case ImportCheckResult.CancelExecute:
+                case ImportCheckResult.ImportedCodeTableFile:
                     DispatcherHelper.BeginInvoke(new Action(() => { BMTMessageBox.Exclamentation("(W0005)選択されたディレクトリ配下に、読込対象ファイルが存在しないか、読込済のコード表が存在します。"); }));
-                    resultCode = ImportCheckResult.CancelExecute;
+                    resultCode = ImportCheckResult.ImportedCodeTableFile;
                     break;
 
-                case ImportCheckResult.shortage:
+                case ImportCheckResult.SeparatedFileIsNotEnough:
                     DispatcherHelper.BeginInvoke(new Action(() => { BMTMessageBox.Error("(E0042)ファイルが全て揃っていません。ファイル名[{0}] 総数[{1}]", _model.LastReadFileName, _model.TotalSeparatedFileCount); }));
-                    resultCode = ImportCheckResult.shortage;
+                    resultCode = ImportCheckResult.SeparatedFileIsNotEnough;
                     break;
 
-                case ImportCheckResult.ExistDBData:
+                case ImportCheckResult.Duplicate:
                     DispatcherHelper.BeginInvoke(new Action(() => { BMTMessageBox.Exclamentation("(W0008)既に同一のファイルが読み込まれています \r\n 対象のファイルを確認し、まだ読み込まれていないファイルのみをフォルダに格納後、再度データインポート処理を実施してください"); }));
-                    resultCode = ImportCheckResult.ExistDBData;
+                    resultCode = ImportCheckResult.Duplicate;
                     break;
 
-                case ImportCheckResult.ExceedCapacity:
+                case ImportCheckResult.DatabaseSizeOver:
                     DispatcherHelper.BeginInvoke(new Action(() => { BMTMessageBox.Exclamentation("(W0011)データベースの容量が{0}%を超えています。データを保存してから再度実施してください。", Settings.Default.MaxDatabaseSizeRatio * 100.0); }));
-                    resultCode = ImportCheckResult.ExceedCapacity;
+                    resultCode = ImportCheckResult.DatabaseSizeOver;
                     break;
 
                 // 念のためのDBの異常系対応
-                case ImportCheckResult.DBError:
+                case ImportCheckResult.DatabaseError:
                     DispatcherHelper.BeginInvoke(new Action(() => { BMTMessageBox.Error("(E0002)データベースの処理中にエラーが発生しました。"); }));
-                    resultCode = ImportCheckResult.DBError;
+                    resultCode = ImportCheckResult.DatabaseError;
                     break;
 
-                case ImportCheckResult.NotExistImportFile:
+                case ImportCheckResult.DataNothing:
                     DispatcherHelper.BeginInvoke(new Action(() => { BMTMessageBox.Exclamentation("(W0005)選択されたディレクトリ配下に、読込対象ファイルが存在しないか、読込済のコード表が存在します。"); }));
                     break;
 
                 // 正常に進んだ場合
-                case ImportCheckResult.GoAssortingDepartment:
+                case ImportCheckResult.SectionNotFound:
                     //ImportDepartmentSetting.cs.Executeに遷移し、後の処理をそちらに委譲
                     return resultCode;
 
@@ -521,7 +518,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                 //データ展開
                 switch (_model.ImportLocalFile(Settings.Default.SeikyuUtiwakeWithIPOPS, Settings.Default.GijiUtiwakeWithIPOPS))
                 {
-                    case ImportResult.undefined:
+                    case ImportResult.Undefind:
                         throw new NotImplementedException(NOT_IMPLEMENTED_MSG);
 
                     case ImportResult.Success:
@@ -532,14 +529,14 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                         }));
                         break;
 
-                    case ImportResult.FailureInSeikyu:
+                    case ImportResult.CodeIsNothing:
                         DispatcherHelper.BeginInvoke(new Action(() =>
                         {
                             BMTMessageBox.Exclamentation("(W0009)コード表が古い可能性があります。\r\n 当該月のデータを一度削除後、コード表の更新処理を実施し、再度当該データのインポート処理を実施ください。");
                         }));
                         break;
 
-                    case ImportResult.FailureInGiji:
+                    case ImportResult.TransactionFail:
                         DispatcherHelper.BeginInvoke(new Action(() =>
                         {
                             BMTMessageBox.Error("(E0043)データの読込・集計処理に失敗しました。");
@@ -579,7 +576,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             // Nothing is imported here. The check result leaves the files in place for the
             // department setting screen, which later continues through
             // DataImportAfterImportDepartmentSetting.
-            if (ImportCheckResult == ImportCheckResult.GoAssortingDepartment)
+            if (ImportCheckResult == ImportCheckResult.SectionNotFound)
             {
                 // ExecuteAsync disables navigation for the whole task, so it is re-enabled before
                 // the navigation is queued.
@@ -628,14 +625,14 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
 
             // コードをダウンロードしてファイルに保存する
             ProgressTitle = DOWNLOAD;
-            // Files are downloaded into WorkFolder. On CodeFileUpdateExist they are kept until the
+            // Files are downloaded into WorkFolder. On Success they are kept until the
             // user answers the confirm dialog.
             DownloadResult result = _model.GetDownloadResult(Settings.Default.WorkFolder);
             switch (result)
             {
-                case DownloadResult.undefined:
+                case DownloadResult.Undefind:
                     throw new NotImplementedException(NOT_IMPLEMENTED_MSG);
-                case DownloadResult.CodeFileUpdateExist:
+                case DownloadResult.Success:
                     DispatcherHelper.BeginInvoke(new Action(() =>
                     {
                         // This callback runs on the UI thread and may still be waiting on the
@@ -666,7 +663,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                         }
                     }));
                     break;
-                case DownloadResult.IllegalData:
+                case DownloadResult.InvalidFormat:
                     DispatcherHelper.BeginInvoke(new Action(() =>
                     {
                         BMTMessageBox.Error("(E0046){0}はデータ形式が不正です。", _model.LastReadFileName);
@@ -674,21 +671,21 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                     _model.ClearCodeFiless();
                     break;
 
-                case DownloadResult.ConnectionFailed:
+                case DownloadResult.CanNotAccess:
                     DispatcherHelper.BeginInvoke(new Action(() =>
                     {
                         BMTMessageBox.Error("(E0047)WEBサイトが応答していません。ネットワークに接続しているか確認してください。");
                     }));
                     _model.ClearCodeFiless();
                     break;
-                case DownloadResult.Error:
+                case DownloadResult.CanNotDownLoad:
                     DispatcherHelper.BeginInvoke(new Action(() =>
                     {
                         BMTMessageBox.Error("(E0048)ファイルのダウンロードに失敗しました。ファイルが公開されていない可能性があります。");
                     }));
                     _model.ClearCodeFiless();
                     break;
-                case DownloadResult.NotExistTargetCode:
+                case DownloadResult.NothingUpdate:
                     Logger.Information("更新対象が存在しません");
                     DispatcherHelper.BeginInvoke(new Action(() =>
                     {

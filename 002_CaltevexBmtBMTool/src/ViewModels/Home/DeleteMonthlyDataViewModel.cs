@@ -1,6 +1,7 @@
 using Livet;
 using Livet.Commands;
 using Caltevex.Bmt.BMTCommon.Extensions;
+using Caltevex.Bmt.BMTCommon.Constants;
 using Caltevex.Bmt.BMTCommon.Utility;
 using Caltevex.Bmt.BMTool.Models;
 using Caltevex.Bmt.BMTool.Properties;
@@ -198,7 +199,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                 // The list stays null and the index stays -1 here, so the delete command remains
                 // disabled after a load failure.
                 MainWindow.ShowProgress(false);
-                BMTMessageBox.Error(MsgId.E0002);
+                BMTMessageBox.Error(BMTMessages.Error.E0002);
                 return;
             }
             //対象年月一覧に格納
@@ -213,7 +214,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             // 削除対象データ無のご通知
             if (DeleteTargetYearMonthList == null || !DeleteTargetYearMonthList.Any())
             {
-                BMTMessageBox.Exclamentation(MsgId.W0016);
+                BMTMessageBox.Exclamentation(BMTMessages.Exclamentation.W0016);
             }
         }
 
@@ -270,7 +271,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             Caltevex.Bmt.BMTool.Utility.Logger.Event(this.GetType());
 
             //確認メッセージ
-            if (BMTMessageBox.Confirm(MsgId.C0012, this.DeleteTargetSelectedItem.ToString("yyyy年MM月")) == System.Windows.MessageBoxResult.OK)
+            if (BMTMessageBox.Confirm(BMTMessages.Confirmation.C0012, this.DeleteTargetSelectedItem.ToString("yyyy年MM月")) == System.Windows.MessageBoxResult.OK)
             {
                 var deleteWorker = new System.ComponentModel.BackgroundWorker();
                 deleteWorker.DoWork += (sender, args) =>
@@ -320,7 +321,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                     // If the flag update fails, the shrink is skipped and the chain ends here.
                     IsProcessing = false;
                     MainWindow.ShowProgress(false);
-                    BMTMessageBox.Error(MsgId.E0024);
+                    BMTMessageBox.Error(BMTMessages.Error.E0024);
                 }
             }
             else
@@ -328,7 +329,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
 
                 this.IsProcessing = false;
                 MainWindow.ShowProgress(false);
-                BMTMessageBox.Error(MsgId.E0023);
+                BMTMessageBox.Error(BMTMessages.Error.E0023);
             }
 
         }
@@ -358,11 +359,11 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             MainWindow.ShowProgress(false);
 
             //削除完了メッセージを表示します。
-            BMTMessageBox.Information(MsgId.I0008);
+            BMTMessageBox.Information(BMTMessages.Information.I0008);
 
             if (!(bool)e.Result)
             { //圧縮失敗
-                BMTMessageBox.Error(MsgId.E0008);
+                BMTMessageBox.Error(BMTMessages.Error.E0008);
             }
 
             if (fillYearMonthListResult)
@@ -373,7 +374,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             else
             {
                 //年月リスト取得NG
-                BMTMessageBox.Error(MsgId.E0002);
+                BMTMessageBox.Error(BMTMessages.Error.E0002);
 
                 //空のリストを設定
                 DeleteTargetYearMonthList = new System.Collections.ObjectModel.ObservableCollection<DateTime>();

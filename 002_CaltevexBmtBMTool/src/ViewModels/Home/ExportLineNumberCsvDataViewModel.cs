@@ -1,5 +1,6 @@
 using Livet;
 using Livet.Commands;
+using Caltevex.Bmt.BMTCommon.Constants;
 using Caltevex.Bmt.BMTCommon.Utility;
 using Caltevex.Bmt.BMTool.Commands.Navigation;
 using Caltevex.Bmt.BMTool.Models;
@@ -191,7 +192,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                     isInvalidSaveFile = Path.GetExtension(exportPath).ToUpper() != ".TXT";
 
                     // 保存ファイルの形式が「.txt」でない場合は、異常ダイアログを表示し、最初からやり直し
-                    if (isInvalidSaveFile) BMTMessageBox.Error(MsgId.E0033);
+                    if (isInvalidSaveFile) BMTMessageBox.Error(BMTMessages.Error.E0033);
                 }
             } while (isInvalidSaveFile);
 
@@ -217,11 +218,11 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
         {
             if ((bool)e.Result)
             {
-                BMTMessageBox.Information(MsgId.I0013);
+                BMTMessageBox.Information(BMTMessages.Information.I0013);
             }
             else
             {
-                BMTMessageBox.Error(MsgId.E0034);
+                BMTMessageBox.Error(BMTMessages.Error.E0034);
             }
 
             MainWindow.ShowProgress(false);
@@ -269,7 +270,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             // データベースのレスポンス応答処理
             if (!(bool)e.Result)
             {
-                BMTMessageBox.Error(MsgId.E0002);
+                BMTMessageBox.Error(BMTMessages.Error.E0002);
                 // On failure isInitialized stays false, so this keeps the export button disabled.
                 _ExportCsvCommand.RaiseCanExecuteChanged();
                 return;

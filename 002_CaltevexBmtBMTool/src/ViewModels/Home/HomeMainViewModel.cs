@@ -4,7 +4,7 @@ using Caltevex.Bmt.BMTool.Models;
 using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.BMTool.Views;
 using Caltevex.Bmt.BMTool.Views.Home;
-using Caltevex.Bmt.Model.DataAccess.Dbml.Transactions;
+using Model.DataAccess.Transactions;
 using Caltevex.Bmt.Model.DataAccess.Entity;
 using Caltevex.Bmt.Model.Model.Home;
 using System;
@@ -97,7 +97,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
         #endregion
 
         /// <summary>
-        /// The model is given the result limit, and it reports Exceed when a search goes past that
+        /// The model is given the result limit, and it reports OutOfSearchCountLimit when a search goes past that
         /// limit.
         /// </summary>
         private readonly HomeMainModel _model = new HomeMainModel(Settings.Default.SearchResultMaximumOnSearchTab,
@@ -117,6 +117,20 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
         #endregion
 
         #region public property
+
+        /// <summary>
+        /// 検索パネルの年月コンボの項目。E が表示（yyyy年MM月）、M が値（yyyyMM）で、今月から DefaultShowMonthCount か月を新しい順に並べる。
+        /// </summary>
+        public static System.Collections.IEnumerable YearMonthEnumerable
+        {
+            get
+            {
+                return Enumerable.Range(0, Settings.Default.DefaultShowMonthCount)
+                    .Select(i => DateTime.Today.AddMonths(-i))
+                    .Select(d => new { E = d.ToString("yyyy年MM月"), M = d.ToString("yyyyMM") })
+                    .ToList();
+            }
+        }
 
         public System.Collections.ObjectModel.ObservableCollection<OraganizationLineNumerItem> DepartmentTreeItems
         {
@@ -699,7 +713,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
 
             var result = (HomeMainModel.SearchResultStatus)e.Result;
 
-            if (result == HomeMainModel.SearchResultStatus.Error)
+            if (result == HomeMainModel.SearchResultStatus.Fault)
             {
                 BMTMessageBox.Error("(E0002)データベースの処理中にエラーが発生しました。");
                 _isNowSeaching = false;
@@ -710,7 +724,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                 return;
             }
 
-            if (result == HomeMainModel.SearchResultStatus.Exceed)
+            if (result == HomeMainModel.SearchResultStatus.OutOfSearchCountLimit)
             {
                 BMTMessageBox.Exclamentation("(W0020)検索結果が{0}件を超過しました。\n条件を変更し再検索してください。", Settings.Default.SearchResultMaximumOnSearchTab);
             }

@@ -6,7 +6,6 @@ using System.Windows;
 using Livet.Commands;
 using Caltevex.Bmt.BMTool.Commands.Navigation;
 using Caltevex.Bmt.BMTool.Models;
-using Caltevex.Bmt.BMTool.Modules;
 using Caltevex.Bmt.BMTool.Properties;
 using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.BMTCommon.Utility;

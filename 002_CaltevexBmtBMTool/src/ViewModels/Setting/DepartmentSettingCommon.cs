@@ -1,15 +1,8 @@
 using System;
 using System.IO;
-using Caltevex.Bmt.BMTool.Modules;
 using Caltevex.Bmt.BMTool.Models;
 using Caltevex.Bmt.BMTool.Utility;
-using Caltevex.Bmt.Model.Const;
-using Caltevex.Bmt.Model.Const.Enum;
-using Caltevex.Bmt.Model.Entities;
-using Caltevex.Bmt.Model.Interface;
-using Caltevex.Bmt.Model.Model.Common;
 using Caltevex.Bmt.Model.Model.Setting;
-using Caltevex.Bmt.Model.Utility;
 using Properties = Caltevex.Bmt.BMTool.Properties;
 
 namespace Caltevex.Bmt.BMTool.ViewModels.Setting

@@ -1,15 +1,12 @@
 using C1.WPF;
 using Livet;
 using Livet.Commands;
-using Livet.Messaging;
 using Caltevex.Bmt.BMTCommon.Extensions;
 using Caltevex.Bmt.BMTCommon.Utility;
 using Caltevex.Bmt.BMTool.Commands.Navigation;
-using Caltevex.Bmt.BMTool.Exceptions;
 using Caltevex.Bmt.BMTool.Models;
 using Caltevex.Bmt.BMTool.Properties;
 using Caltevex.Bmt.BMTool.Utility;
-using Caltevex.Bmt.BMTool.Utility.Enums;
 using Caltevex.Bmt.BMTool.ViewModels.Setting.Entity;
 using Caltevex.Bmt.BMTool.Views;
 using Caltevex.Bmt.BMTool.Views.Setting;
@@ -283,7 +280,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
         {
             Logger.TraceBeginMethod(GetType());
 
-            var selectedTreeViewItem = this._departmentTree.SelectedItem;
+            var selectedTreeViewItem = this._departmentTree?.SelectedItem;
             // The all-lines root "0000000000000000" and the unassigned department
             // "0000000000000001" can never be deleted. Rename applies the same rule.
             var result = selectedTreeViewItem != null
@@ -403,7 +400,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
         {
             Logger.TraceBeginMethod(GetType());
 
-            var selectedTreeViewItem = _departmentTree.SelectedItem;
+            var selectedTreeViewItem = _departmentTree?.SelectedItem;
             // Adding under the root is allowed, but adding under the unassigned department is not.
             // The depth limit is enforced in AddLeaf itself.
             var result = selectedTreeViewItem != null
@@ -532,7 +529,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
         {
             Logger.TraceBeginMethod(GetType());
 
-            var selectedTreeViewItem = this._departmentTree.SelectedItem;
+            var selectedTreeViewItem = this._departmentTree?.SelectedItem;
             var result = selectedTreeViewItem != null
                         && selectedTreeViewItem.Tag.ToString() != "0000000000000000"
                         && selectedTreeViewItem.Tag.ToString()!= "0000000000000001";

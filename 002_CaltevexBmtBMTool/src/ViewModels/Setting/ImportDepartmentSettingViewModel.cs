@@ -8,13 +8,11 @@ using System.Collections.ObjectModel;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using Livet.Commands;
-using Livet.Messaging.Windows;
 using System.Windows.Forms;
 using System.IO;
 using Caltevex.Bmt.BMTCommon.Utility;
 using Caltevex.Bmt.BMTCommon.Extensions;
 using Caltevex.Bmt.BMTool.Utility;
-using Caltevex.Bmt.BMTool.Form;
 using Caltevex.Bmt.BMTool.Models;
 using Caltevex.Bmt.BMTool.Commands.Navigation;
 using Caltevex.Bmt.BMTool.Properties;
@@ -400,13 +398,13 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
                 // Cancel or the first error; after that no further warnings are asked. Every error
                 // item is still shown, and any error blocks the import. If every warning is
                 // accepted and there is no error, the import runs.
-                case ImportDepartmentSettingModel.CheckResult.Error:
+                case ImportDepartmentSettingModel.CheckResult.CheckNG:
                     bool isCanceled = false;
                     this._model.CheckNGList.ForEach((item) =>
                         {
                             switch (item.Type)
                             {
-                                case ImportDepartmentSettingModel.CheckType.Warning:
+                                case ImportDepartmentSettingModel.CheckType.Confirm:
                                     if (isExecute && BMTMessageBox.Confirm(item.Message) == MessageBoxResult.Cancel)
                                     {
                                         isExecute = false;
@@ -428,13 +426,13 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
                     }
 
                     break;
-                // Fatal never reaches CheckNGList handling and always stops the import.
-                case ImportDepartmentSettingModel.CheckResult.Fatal:
+                // Error never reaches CheckNGList handling and always stops the import.
+                case ImportDepartmentSettingModel.CheckResult.Error:
                     // エラー発生なので処理終了
                     isExecute = false;
                     BMTMessageBox.Error("(E0021)データ入力処理に失敗しました。");
                     break;
-                case ImportDepartmentSettingModel.CheckResult.Success:
+                case ImportDepartmentSettingModel.CheckResult.CheckOK:
                     break;
             }
 

@@ -8,7 +8,6 @@ using Caltevex.Bmt.BMTCommon.Utility;
 using Caltevex.Bmt.BMTool.Models;
 using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.BMTool.Views;
-using Caltevex.Bmt.BMTool.Form;
 using System.Windows;
 using Caltevex.Bmt.BMTool.Commands.Navigation;
 using Caltevex.Bmt.Model.Model.Setting;

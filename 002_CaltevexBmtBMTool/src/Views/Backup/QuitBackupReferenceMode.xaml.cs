@@ -1,5 +1,6 @@
 using Caltevex.Bmt.BMTool.Commands.Navigation;
 using Caltevex.Bmt.BMTool.Utility;
+using Caltevex.Bmt.BMTool.ViewModels.Backup;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -22,6 +23,11 @@ namespace Caltevex.Bmt.BMTool.Views.Backup
         }
 
         #region イベント
+
+        private void QuitBackupReferenceMode_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            ((QuitBackupReferenceModeViewModel)DataContext).Initialize();
+        }
 
         /// <summary>
         /// パンくずリスト選択変更イベント

@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Caltevex.Bmt.BMTool.Commands.Navigation;
 using Caltevex.Bmt.BMTool.Models;
+using Caltevex.Bmt.BMTool.ViewModels.Backup;
 
 namespace Caltevex.Bmt.BMTool.Views.Backup
 {
@@ -19,6 +20,11 @@ namespace Caltevex.Bmt.BMTool.Views.Backup
         public SaveBackupData()
         {
             InitializeComponent();
+        }
+
+        private void SaveBackupData_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            ((SaveBackupDataViewModel)DataContext).Initialize();
         }
 
         private void BreadCrumbList_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -21,6 +21,11 @@ namespace Caltevex.Bmt.BMTool.Views.Home
 
         #endregion
 
+        private void Counting_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            ((CountingViewModel)this.DataContext).Initialize();
+        }
+
         /// <summary>
         ///     パンくずリストイベント
         /// </summary>

@@ -20,6 +20,11 @@ namespace Caltevex.Bmt.BMTool.Views.Home
 
         #endregion
 
+        private void DataImport_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            this.DataImportViewModel.Initialize();
+        }
+
         /// <summary>
         ///     パンくずリストイベント
         /// </summary>

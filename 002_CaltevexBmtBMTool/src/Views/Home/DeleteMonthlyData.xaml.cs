@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Caltevex.Bmt.BMTool.Commands.Navigation;
 using Caltevex.Bmt.BMTool.Utility;
+using Caltevex.Bmt.BMTool.ViewModels.Home;
 
 namespace Caltevex.Bmt.BMTool.Views.Home
 {
@@ -19,6 +20,11 @@ namespace Caltevex.Bmt.BMTool.Views.Home
         public DeleteMonthlyData()
         {
             InitializeComponent();
+        }
+
+        private void DeleteMonthlyData_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            ((DeleteMonthlyDataViewModel)this.DataContext).Initialize();
         }
 
         /// <summary>

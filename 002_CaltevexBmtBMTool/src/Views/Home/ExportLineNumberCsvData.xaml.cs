@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Caltevex.Bmt.BMTool.Commands.Navigation;
 using Caltevex.Bmt.BMTool.Utility;
+using Caltevex.Bmt.BMTool.ViewModels.Home;
 
 namespace Caltevex.Bmt.BMTool.Views.Home
 {
@@ -30,6 +31,11 @@ namespace Caltevex.Bmt.BMTool.Views.Home
             {
                 BMTCommands.GoHome.Execute(null);
             }
+        }
+
+        private void ExportLineNumberCsvData_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            ((ExportLineNumberCsvDataViewModel)this.DataContext).Initialize();
         }
 
         private void ExportLineNumberCsvData_OnKeyDown(object sender, KeyEventArgs e)

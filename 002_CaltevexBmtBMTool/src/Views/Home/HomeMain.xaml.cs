@@ -167,8 +167,8 @@ namespace Caltevex.Bmt.BMTool.Views.Home
             lock (this.DisplayRangeRibbonComboBox)
             {
                 // The range comes from the combo box's shown item, not from the text box. A
-                // non-numeric item such as the YYYY placeholder selects the recent period, and
-                // year 2023 gives "202403".
+                // non-numeric item such as 直近 selects the recent period, and year 2023 gives
+                // "202403".
                 if (int.TryParse(this.DisplayRangeRibbonComboBox.SelectionBoxItem.ToString(), out var requestedYear))
                 {
                     CommonItemStateHolder.SwitchTarget($"{requestedYear + 1:D4}03", ContentType.ByDepartment,
@@ -247,6 +247,12 @@ namespace Caltevex.Bmt.BMTool.Views.Home
             {
                 e.Cancel = true;
             }
+        }
+
+        private void VersinfoButton_OnClick(object sender, RoutedEventArgs e)
+        {
+            Logger.Event(this.GetType());
+            this.VersionInfo.Visibility = Visibility.Visible;
         }
 
         private void MainMenu_OnMouseRightButtonDown(object sender, MouseButtonEventArgs e)

@@ -15,6 +15,11 @@ namespace Caltevex.Bmt.BMTool.Views.Home
             InitializeComponent();
         }
 
+        private void ImportDepartmentSetting_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            ((ImportDepartmentSettingViewModel)this.Resources["VM"]).Initialize();
+        }
+
         private void ImportDepartmentSetting_OnKeyDown(object sender, KeyEventArgs e)
         {
             // Backspace and Alt+Left/Right are swallowed so the keyboard cannot drive back or

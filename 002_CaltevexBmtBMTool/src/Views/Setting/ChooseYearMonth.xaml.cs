@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Caltevex.Bmt.BMTool.Commands.Navigation;
 using Caltevex.Bmt.BMTool.ViewModels;
+using Caltevex.Bmt.BMTool.ViewModels.Setting;
 
 namespace Caltevex.Bmt.BMTool.Views.Setting
 {
@@ -25,6 +26,11 @@ namespace Caltevex.Bmt.BMTool.Views.Setting
         }
 
         #region EVENTS
+        private void ChooseYearMonth_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            ((ChooseYearMonthViewModel)DataContext).Initialize();
+        }
+
         private void PageSelecterListBox_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (PageSelecterListBox.SelectedIndex == HomeMainPageIndex)

@@ -257,19 +257,19 @@ namespace Caltevex.Bmt.BMTool.Views.Setting
             // A selected department dropped onto itself aborts silently.
             if (selectedDepartmentCodes.Any(s => s == targetDepartmentCode)) return;
 
-            if (selectedDepartmentCodes.Any(code => code == Constants.UNASSIGNED_DEPARTMENT_CODE))
+            if (selectedDepartmentCodes.Any(code => code == Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment))
             {
                 BMTMessageBox.Error("(E0054)【未所属】は移動できません。");
                 return;
             }
 
-            if (targetDepartmentCode == Constants.ALL_LINE_INFO_DEPARTMENT_CODE && selectLineNumbers.Any())
+            if (targetDepartmentCode == Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment && selectLineNumbers.Any())
             {
                 BMTMessageBox.Error("(E0055)回線番号は【全回線情報】の直下に移動できません。");
                 return;
             }
 
-            if (targetDepartmentCode == Constants.UNASSIGNED_DEPARTMENT_CODE && selectedDepartmentCodes.Any())
+            if (targetDepartmentCode == Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment && selectedDepartmentCodes.Any())
             {
                 BMTMessageBox.Error("(E0018)未所属配下に部課は作成できません。");
                 return;

@@ -86,8 +86,8 @@ namespace Caltevex.Bmt.BMTool.Views.Setting
             string sourceDepartmentCode = source.Tag as string;
             string targetDepartmentCode = target.Tag as string;
 
-            return sourceDepartmentCode != Constants.ALL_LINE_INFO_DEPARTMENT_CODE && sourceDepartmentCode != Constants.UNASSIGNED_DEPARTMENT_CODE &&
-                   targetDepartmentCode != Constants.ALL_LINE_INFO_DEPARTMENT_CODE && targetDepartmentCode != Constants.UNASSIGNED_DEPARTMENT_CODE;
+            return sourceDepartmentCode != Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment && sourceDepartmentCode != Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment &&
+                   targetDepartmentCode != Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment && targetDepartmentCode != Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment;
         }
 
         public void HandleDragDrop(object source, DragDropEventArgs e)
@@ -106,15 +106,15 @@ namespace Caltevex.Bmt.BMTool.Views.Setting
 
                 // Dropping the all-lines node is ignored without a message. Only the unassigned
                 // node gets an error.
-                if (sourceDepartmentCode == Constants.ALL_LINE_INFO_DEPARTMENT_CODE) return;
+                if (sourceDepartmentCode == Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment) return;
 
-                if (sourceDepartmentCode == Constants.UNASSIGNED_DEPARTMENT_CODE)
+                if (sourceDepartmentCode == Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment)
                 {
                     BMTMessageBox.Error("(E0054)【未所属】は移動できません。");
                     return;
                 }
 
-                if (targetDepartmentCode == Constants.UNASSIGNED_DEPARTMENT_CODE)
+                if (targetDepartmentCode == Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment)
                 {
                     BMTMessageBox.Error("(E0018)未所属配下に部課は作成できません。");
                     return;

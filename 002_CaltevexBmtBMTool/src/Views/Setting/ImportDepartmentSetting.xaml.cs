@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Caltevex.Bmt.BMTool.Commands.Navigation;
 using Caltevex.Bmt.BMTool.Utility;
+using Caltevex.Bmt.BMTool.ViewModels.Setting;
 
 namespace Caltevex.Bmt.BMTool.Views.Setting
 {
@@ -22,6 +23,11 @@ namespace Caltevex.Bmt.BMTool.Views.Setting
         public ImportDepartmentSetting()
         {
             InitializeComponent();
+        }
+
+        private void ImportDepartmentSetting_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            ((ImportDepartmentSettingViewModel)DataContext).Initialize();
         }
 
         /// <summary>

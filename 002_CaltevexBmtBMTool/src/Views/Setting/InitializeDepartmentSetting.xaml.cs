@@ -20,6 +20,11 @@ namespace Caltevex.Bmt.BMTool.Views.Setting
             InitializeComponent();
         }
 
+        private void InitializeDepartmentSetting_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            this.vm.Initialize();
+        }
+
         /// <summary>
         /// BreadCrumbListClickedEvent
         /// </summary>

@@ -7,7 +7,6 @@ using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.BMTool.Views;
 using Caltevex.Bmt.BMTool.Views.Home;
 using Caltevex.Bmt.Model.DataAccess;
-using Caltevex.Bmt.Model.DataAccess.Dbml.Transactions;
 using Caltevex.Bmt.Model.DataAccess.Entity;
 using Caltevex.Bmt.Model.Model.Home.Details;
 using System;
@@ -175,7 +174,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
                     return;
                 }
                 _billingFeeListByOffice = value;
-                RaisePropertyChanged("BillingFeeList");
+                RaisePropertyChanged(nameof(BillingFeeListByOffice));
             }
         }
 
@@ -204,7 +203,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
         {
             get
             {
-                return _byDepartmemtColumns;
+                return _byDepartmemtOtherColumns;
             }
         }
 
@@ -357,11 +356,11 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
                 _model = new ByDepartmentModel(CommonItemStateHolder.GetTranDB1ConnectionString());
 
                 args.Result = _model.FillDepartmentItems(
-                    startYearMonth: _displayMonthList.FirstOrDefault(),
-                    endYearMonth: _displayMonthList.LastOrDefault(),
-                    requestYearMonth: CommonItemStateHolder.CurrentYearMonth.YearMonthToDateTime(),
-                    callDateYearMonth: endYearMonth.YearMonthToDateTime(),
-                    departmentCode: CommonItemStateHolder.SelectedDepartmentCode);
+                    _displayMonthList.FirstOrDefault(),
+                    _displayMonthList.LastOrDefault(),
+                    CommonItemStateHolder.CurrentYearMonth.YearMonthToDateTime(),
+                    endYearMonth.YearMonthToDateTime(),
+                    CommonItemStateHolder.SelectedDepartmentCode);
             };
 
             initializeWorker.RunWorkerCompleted += worker_RunWorkerCompleted;

@@ -9,19 +9,16 @@ using System.Windows.Data;
 using C1.WPF.FlexGrid;
 using Caltevex.Bmt.BMTCommon.Extensions;
 using Caltevex.Bmt.BMTCommon.Utility;
-using Caltevex.Bmt.BMTool.Common;
 using Caltevex.Bmt.BMTool.Models;
 using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.BMTool.ViewModels.Home.Details.Entity;
 using Caltevex.Bmt.BMTool.Views;
 using Caltevex.Bmt.BMTool.Views.Home;
-using Caltevex.Bmt.Model.Common.Extensions;
 using Caltevex.Bmt.Model.DataAccess;
 using Caltevex.Bmt.Model.DataAccess.Entity;
 using Caltevex.Bmt.Model.Model.Home.Details;
 using C1.WPF;
 using C1.WPF.FlexReport;
-using C1.WPF.FlexReport.Paginated;
 using ItemType = Caltevex.Bmt.BMTool.ViewModels.Home.Details.Entity.ItemType;
 using BillingPrintDetailLine = Caltevex.Bmt.Model.DataAccess.Entity.BillingPrintDetailLine;
 using DisplayRange = Caltevex.Bmt.BMTool.Models.DisplayRange;
@@ -168,7 +165,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
                     return;
 
                 this._DetailedPhoneBill = value;
-                this.RaisePropertyChanged("BillingDeitalItems");
+                this.RaisePropertyChanged("DetailedPhoneBill");
             }
         }
 

@@ -1,5 +1,4 @@
 using Caltevex.Bmt.BMTCommon.Extensions;
-using Caltevex.Bmt.BMTCommon.Model;
 using Caltevex.Bmt.BMTCommon.Utility;
 using Caltevex.Bmt.BMTool.Models;
 using System.Data.Odbc;

@@ -60,6 +60,10 @@ namespace Caltevex.Bmt.BMTool.Views.Home.Details
                 // Without Clear the columns would accumulate.
                 vm.BillingItemColumnsByDepartment.ForEach(col => BillingFeeByDepartmentGrid.Columns.Add(col));
 
+                // その他の部課・回線 を表示するグリッドの列を設定
+                this.BillingOtherFeeByDepartmentGrid.Columns.Clear();
+                vm.BillingOtherItemColumnsByDepartment.ForEach(col => BillingOtherFeeByDepartmentGrid.Columns.Add(col));
+
                 // 会社ごとのデータを表示するグリッドMAIN の列を設定
                 this.BillingFeeByOfficeGrid.Columns.Clear();
                 vm.BillingItemColumnsByOffice.ForEach(col => BillingFeeByOfficeGrid.Columns.Add(col));

@@ -889,17 +889,18 @@ namespace Caltevex.Bmt.Model.DataAccess
         /// </summary>
         /// <param name="target">求めたい年月</param>
         /// <returns></returns>
-        private IQueryable<通話明細内訳Ｆ> GetDetailedBillByMonth(DateTime target)
+        private IEnumerable<通話明細内訳Ｆ> GetDetailedBillByMonth(DateTime target)
         {
             // Each calendar month has its own table, chosen by target.Month. The 請求年月 filter then
             // keeps only the target year, since a table can hold the same month of other years.
             // The field list is repeated in every case and in the callers' projections, so a new
-            // column must be added in all of them.
+            // column must be added in all of them. The copy into 通話明細内訳Ｆ runs in memory after the
+            // SQL filter, since LINQ to SQL refuses to construct a mapped entity type in a query.
             switch (target.Month)
             {
                 case 1:
                     return
-                        dcx.通話明細内訳Ｆ01.Where(b => b.請求年月 == target.ToYearMonthString())
+                        dcx.通話明細内訳Ｆ01.Where(b => b.請求年月 == target.ToYearMonthString()).AsEnumerable()
                             .Select(
                                 b =>
                                     new 通話明細内訳Ｆ
@@ -934,7 +935,7 @@ namespace Caltevex.Bmt.Model.DataAccess
 
                 case 2:
                     return
-                        dcx.通話明細内訳Ｆ02.Where(b => b.請求年月 == target.ToYearMonthString())
+                        dcx.通話明細内訳Ｆ02.Where(b => b.請求年月 == target.ToYearMonthString()).AsEnumerable()
                             .Select(
                                 b =>
                                     new 通話明細内訳Ｆ
@@ -969,7 +970,7 @@ namespace Caltevex.Bmt.Model.DataAccess
 
                 case 3:
                     return
-                        dcx.通話明細内訳Ｆ03.Where(b => b.請求年月 == target.ToYearMonthString())
+                        dcx.通話明細内訳Ｆ03.Where(b => b.請求年月 == target.ToYearMonthString()).AsEnumerable()
                             .Select(
                                 b =>
                                     new 通話明細内訳Ｆ
@@ -1004,7 +1005,7 @@ namespace Caltevex.Bmt.Model.DataAccess
 
                 case 4:
                     return
-                        dcx.通話明細内訳Ｆ04.Where(b => b.請求年月 == target.ToYearMonthString())
+                        dcx.通話明細内訳Ｆ04.Where(b => b.請求年月 == target.ToYearMonthString()).AsEnumerable()
                             .Select(
                                 b =>
                                     new 通話明細内訳Ｆ
@@ -1039,7 +1040,7 @@ namespace Caltevex.Bmt.Model.DataAccess
 
                 case 5:
                     return
-                        dcx.通話明細内訳Ｆ05.Where(b => b.請求年月 == target.ToYearMonthString())
+                        dcx.通話明細内訳Ｆ05.Where(b => b.請求年月 == target.ToYearMonthString()).AsEnumerable()
                             .Select(
                                 b =>
                                     new 通話明細内訳Ｆ
@@ -1074,7 +1075,7 @@ namespace Caltevex.Bmt.Model.DataAccess
 
                 case 6:
                     return
-                        dcx.通話明細内訳Ｆ06.Where(b => b.請求年月 == target.ToYearMonthString())
+                        dcx.通話明細内訳Ｆ06.Where(b => b.請求年月 == target.ToYearMonthString()).AsEnumerable()
                             .Select(
                                 b =>
                                     new 通話明細内訳Ｆ
@@ -1109,7 +1110,7 @@ namespace Caltevex.Bmt.Model.DataAccess
 
                 case 7:
                     return
-                        dcx.通話明細内訳Ｆ07.Where(b => b.請求年月 == target.ToYearMonthString())
+                        dcx.通話明細内訳Ｆ07.Where(b => b.請求年月 == target.ToYearMonthString()).AsEnumerable()
                             .Select(
                                 b =>
                                     new 通話明細内訳Ｆ
@@ -1144,7 +1145,7 @@ namespace Caltevex.Bmt.Model.DataAccess
 
                 case 8:
                     return
-                        dcx.通話明細内訳Ｆ08.Where(b => b.請求年月 == target.ToYearMonthString())
+                        dcx.通話明細内訳Ｆ08.Where(b => b.請求年月 == target.ToYearMonthString()).AsEnumerable()
                             .Select(
                                 b =>
                                     new 通話明細内訳Ｆ
@@ -1179,7 +1180,7 @@ namespace Caltevex.Bmt.Model.DataAccess
 
                 case 9:
                     return
-                        dcx.通話明細内訳Ｆ09.Where(b => b.請求年月 == target.ToYearMonthString())
+                        dcx.通話明細内訳Ｆ09.Where(b => b.請求年月 == target.ToYearMonthString()).AsEnumerable()
                             .Select(
                                 b =>
                                     new 通話明細内訳Ｆ
@@ -1214,7 +1215,7 @@ namespace Caltevex.Bmt.Model.DataAccess
 
                 case 10:
                     return
-                        dcx.通話明細内訳Ｆ10.Where(b => b.請求年月 == target.ToYearMonthString())
+                        dcx.通話明細内訳Ｆ10.Where(b => b.請求年月 == target.ToYearMonthString()).AsEnumerable()
                             .Select(
                                 b =>
                                     new 通話明細内訳Ｆ
@@ -1249,7 +1250,7 @@ namespace Caltevex.Bmt.Model.DataAccess
 
                 case 11:
                     return
-                        dcx.通話明細内訳Ｆ11.Where(b => b.請求年月 == target.ToYearMonthString())
+                        dcx.通話明細内訳Ｆ11.Where(b => b.請求年月 == target.ToYearMonthString()).AsEnumerable()
                             .Select(
                                 b =>
                                     new 通話明細内訳Ｆ
@@ -1284,7 +1285,7 @@ namespace Caltevex.Bmt.Model.DataAccess
 
                 case 12:
                     return
-                        dcx.通話明細内訳Ｆ12.Where(b => b.請求年月 == target.ToYearMonthString())
+                        dcx.通話明細内訳Ｆ12.Where(b => b.請求年月 == target.ToYearMonthString()).AsEnumerable()
                             .Select(
                                 b =>
                                     new 通話明細内訳Ｆ
@@ -1328,7 +1329,7 @@ namespace Caltevex.Bmt.Model.DataAccess
         /// </summary>
         /// <param name="targetDateTime">請求年月日</param>
         /// <returns>当月の詳細請求情報</returns>
-        private IQueryable<通話明細内訳Ｆ> GetDetailedPhoneBill(DateTime targetDateTime)
+        private IEnumerable<通話明細内訳Ｆ> GetDetailedPhoneBill(DateTime targetDateTime)
         {
             if (_disposed)
             {

@@ -14,7 +14,7 @@ namespace Caltevex.Bmt.Model.Model
         /// <summary>
         /// InitializeWorkFolders で作成したログフォルダのパス。
         /// </summary>
-        public string LogFolderPath { get; private set; }
+        private string logFolderPath;
 
         /// <summary>
         /// 作業フォルダとログフォルダを作成し、ロガーを初期化する。
@@ -26,13 +26,13 @@ namespace Caltevex.Bmt.Model.Model
         public void InitializeWorkFolders(string workFolder, string logFolder)
         {
             string workFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), workFolder);
-            LogFolderPath = Path.Combine(workFolderPath, logFolder);
+            logFolderPath = Path.Combine(workFolderPath, logFolder);
 
             Directory.CreateDirectory(workFolderPath);
-            Directory.CreateDirectory(LogFolderPath);
+            Directory.CreateDirectory(logFolderPath);
 
-            Logger.InitializeLogger(BMToolType.BMTool, LogFolderPath, LogFolderPath);
-            Logger.Information("作業フォルダ:{0} ログフォルダ:{1}", workFolderPath, LogFolderPath);
+            Logger.InitializeLogger(BMToolType.BMTool, logFolderPath, logFolderPath);
+            Logger.Information("作業フォルダ:{0} ログフォルダ:{1}", workFolderPath, logFolderPath);
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace Caltevex.Bmt.Model.Model
             Logger.TraceBeginMethod(GetType(), logValidDays);
 
             DateTime limit = DateTime.Now.AddDays(-logValidDays);
-            foreach (string logFile in Directory.GetFiles(LogFolderPath, "*.log"))
+            foreach (string logFile in Directory.GetFiles(logFolderPath, "*.log"))
             {
                 if (File.GetLastWriteTime(logFile) < limit)
                 {

@@ -101,10 +101,12 @@ namespace Caltevex.Bmt.Model.Model.Backup
                 // databases restored but the IN tables and mode unchanged.
                 RestoreDB();
                 // Deletes, inserts and the mode flag commit together or not at all. The timeout is
-                // one day, and System.Transactions caps it at the machine's maximum timeout.
-                using (TransactionScope transactionScope = new TransactionScope(TransactionScopeOption.RequiresNew, new TimeSpan(1, 0, 0, 0)))
+                // one day, and System.Transactions caps it at the machine's maximum timeout. The
+                // scope ends before the data access closes its connection, as in SaveBackupDataModel
+                // (Mono fails a commit whose enlisted connection was closed first).
+                using (ReferenceBackupDataAccess refBkupService = new ReferenceBackupDataAccess(_mstDBConnectionString, _tableOwnerName, _databaseNameTranOutDB1, _databaseNameTranInDB1))
                 {
-                    using (ReferenceBackupDataAccess refBkupService = new ReferenceBackupDataAccess(_mstDBConnectionString, _tableOwnerName, _databaseNameTranOutDB1, _databaseNameTranInDB1))
+                    using (TransactionScope transactionScope = new TransactionScope(TransactionScopeOption.RequiresNew, new TimeSpan(1, 0, 0, 0)))
                     {
                         //Delete data in BMTDB_IN
                         DeleteInDB(refBkupService);
@@ -154,6 +156,12 @@ namespace Caltevex.Bmt.Model.Model.Backup
             if (!System.IO.Directory.Exists(_tmpFolderPath))
             {
                 System.IO.Directory.CreateDirectory(_tmpFolderPath);
+            }
+
+            // Windows ACLs do not exist under Mono (GetAccessControl throws PlatformNotSupportedException).
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return;
             }
 
             System.Security.AccessControl.FileSystemAccessRule readPermission

@@ -395,6 +395,12 @@ namespace Caltevex.Bmt.Model.Model.Backup
                 Directory.CreateDirectory(_tmpFolderPath);
             }
 
+            // Windows ACLs do not exist under Mono (GetAccessControl throws PlatformNotSupportedException).
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return;
+            }
+
             FileSystemAccessRule accessRule = new FileSystemAccessRule(
                 new NTAccount("Everyone"),
                 FileSystemRights.Modify,

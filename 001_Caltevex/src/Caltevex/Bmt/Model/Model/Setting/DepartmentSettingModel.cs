@@ -102,8 +102,10 @@ namespace Caltevex.Bmt.Model.Model.Setting
 
             // Issuing the code inside a transaction commits the read and the numbering update
             // together. Unlike the other methods, exceptions propagate to the caller.
-            using (var ts = new TransactionScope())
+            // The scope ends before the data access closes its connection (Mono refuses to close an
+            // enlisted connection once the scope is complete).
             using (DepartmentSettingDataAccess dataAccess = new DepartmentSettingDataAccess(_tranDb1ConnectionString, _masterDbConnectionString, _workDbConnectionString))
+            using (var ts = new TransactionScope())
             {
                 string newDepartmentCode = dataAccess.GetNewDepartmentCode();
                 ts.Complete();
@@ -139,8 +141,8 @@ namespace Caltevex.Bmt.Model.Model.Setting
                 // The deletes and inserts share one transaction with a one-day timeout, so a
                 // failure part way rolls back to the previous assignments instead of leaving the
                 // period empty.
-                using (var ts = new TransactionScope(TransactionScopeOption.Required, new TimeSpan(1, 0, 0, 0)))
                 using (DepartmentSettingDataAccess dataAccess = new DepartmentSettingDataAccess(_tranDb1ConnectionString, _masterDbConnectionString, _workDbConnectionString))
+                using (var ts = new TransactionScope(TransactionScopeOption.Required, new TimeSpan(1, 0, 0, 0)))
                 {
                     // The month list is read before the deletes. The inserts repeat the same items
                     // for every month in the range.
@@ -163,8 +165,8 @@ namespace Caltevex.Bmt.Model.Model.Setting
                 {
                     dataAccess.ExecuteRecalcBilling(fromDateTime, toDateTime);
                 }
-                using (var ts = new TransactionScope())
                 using (DepartmentSettingDataAccess dataAccess = new DepartmentSettingDataAccess(_tranDb1ConnectionString, _masterDbConnectionString, _workDbConnectionString))
+                using (var ts = new TransactionScope())
                 {
                     // New purposes are added before trimming, so they count toward the cap and the
                     // oldest entries are removed first.

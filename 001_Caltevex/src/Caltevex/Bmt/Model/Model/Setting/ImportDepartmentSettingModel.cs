@@ -183,6 +183,7 @@ namespace Caltevex.Bmt.Model.Model.Setting
             Logger.TraceBeginMethod(GetType(), filePath);
             try
             {
+                CheckNGList.Clear();
                 if (!File.Exists(filePath))
                 {
                     Logger.Error("ファイルが存在しません。");
@@ -218,12 +219,12 @@ namespace Caltevex.Bmt.Model.Model.Setting
                         item = ConvertToEntity(reader.ReadLine());
                     }
 
-                    do
+                    this.CheckItem(item);
+                    while (reader.Peek() != -1)
                     {
-                        this.CheckItem(item);
                         item = ConvertToEntity(reader.ReadLine());
+                        this.CheckItem(item);
                     }
-                    while (reader.Peek() != -1);
                 }
 
                 // Error means a missing file, a bad column count or an exception. CheckNG means at
@@ -444,7 +445,7 @@ namespace Caltevex.Bmt.Model.Model.Setting
                 // settings this model received.
                 DepartmentSettingModel model = new DepartmentSettingModel(_tranDb1Name, _tranDb2Name, _tranDb3Name, _workDbName, _masterDbName, _tranDb1ConnectionString, _masterDbConnectionString, _workDbConnectionString, _purposeListItemCount);
                 bool isFirst = true;
-                while (reader.Peek() != -1)
+                while (isFirst || reader.Peek() != -1)
                 {
                     if (!isFirst)
                     {

@@ -83,11 +83,11 @@ namespace Caltevex.Bmt.Model.Model.Setting
             {
                 // Both deletions and the line-link reset commit together under the default
                 // timeout. A failure in any of them rolls all three back.
-                using (var ts = new TransactionScope())
+                using (var da = new InitializeDepartmentSettingDataAccess(
+                    _tranDb1ConnectionString,
+                    _workDbConnectionString))
                 {
-                    using (var da = new InitializeDepartmentSettingDataAccess(
-                        _tranDb1ConnectionString,
-                        _workDbConnectionString))
+                    using (var ts = new TransactionScope())
                     {
                         da.DeleteDepartmentInfo(from, to);
                         da.DeleteDepartmentLinkInfo(from, to);
