@@ -14,4 +14,10 @@ su postgres -c "psql -qc 'DROP DATABASE IF EXISTS standin WITH (FORCE)'" 2>/dev/
 bash stubs/SqlServer/start.sh
 trap 'bash stubs/SqlServer/start.sh stop' EXIT
 dotnet stubs/SqlServer/bin/Release/net10.0/SqlServerStandIn.dll --script 001_Caltevex/Database/*.sql
-dotnet test tests/BMTool.Tests.csproj --no-build -nologo
+log="$(mktemp)"
+status=0
+dotnet test tests/BMTool.Tests.csproj --no-build -nologo 2>&1 | tee "$log" || status=$?
+# The plain closing line: "N passed, N failed".
+sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\),.*/\2 passed, \1 failed/p' "$log" | tail -1
+rm -f "$log"
+exit $status
