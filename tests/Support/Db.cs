@@ -55,19 +55,15 @@ namespace Caltevex.Bmt.Tests.Support
 
         public static void Execute(string database, string sql, params object[] parameters)
         {
-            using (var connection = new SqlConnection(Connection(database)))
-            using (var command = new SqlCommand(sql, connection))
-            {
-                for (var i = 0; i < parameters.Length; i++)
-                {
-                    command.Parameters.AddWithValue("@p" + i, parameters[i] ?? DBNull.Value);
-                }
-                connection.Open();
-                command.ExecuteNonQuery();
-            }
+            Run(database, sql, parameters, command => command.ExecuteNonQuery());
         }
 
         public static object Scalar(string database, string sql, params object[] parameters)
+        {
+            return Run(database, sql, parameters, command => command.ExecuteScalar());
+        }
+
+        private static T Run<T>(string database, string sql, object[] parameters, Func<SqlCommand, T> execute)
         {
             using (var connection = new SqlConnection(Connection(database)))
             using (var command = new SqlCommand(sql, connection))
@@ -77,7 +73,7 @@ namespace Caltevex.Bmt.Tests.Support
                     command.Parameters.AddWithValue("@p" + i, parameters[i] ?? DBNull.Value);
                 }
                 connection.Open();
-                return command.ExecuteScalar();
+                return execute(command);
             }
         }
 
