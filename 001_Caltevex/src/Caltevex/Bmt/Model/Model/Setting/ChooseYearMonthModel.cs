@@ -14,7 +14,7 @@ namespace Caltevex.Bmt.Model.Model.Setting
         /// <summary>
         /// Filled by FillYearMonthList (months of 部課情報Ｆ, newest first), and left unchanged when it fails.
         /// </summary>
-        public List<DateTime> YearMonthList { get; set; }
+        public List<DateTime> YearMonthList { get; private set; }
 
         #region Private field
 
