@@ -93,17 +93,27 @@ namespace Caltevex.Bmt.Tests
         }
 
         [Fact]
-        public void CodeTablesAreDownloadedAndReplaceTheMasters()
+        public void CodeTablesFromTheSiteFillTheBreakdownCodesOfTheShippedCategoriesAndTheImportThenRuns()
         {
+            // On the databases as the scripts leave them: the categories of 07_rows.sql, no code data.
             Db.Execute("MSTDB", "INSERT INTO NEBLT.[ドコモテーブルＭ] ([種目コード], [種目名], [税区分]) VALUES ('OLD', '旧種目', '1')");
-            Db.Execute("MSTDB", "INSERT INTO NEBLT.[利用会社コードＭ] ([利用会社コード], [利用会社名], [利用会社]) VALUES ('99', '旧会社', '旧')");
+            AddDepartment("201904");
+            WriteBillingSet("KTEST", "201904", "0312345678");
+            Assert.Equal(ImportCheckResult.CodeNothing, Check(NewModel()));
+
+            const string utiwake = "0001,A01,基本料,1,0,0,00000001,0\r\n0002,A02,通話料,1,1,0,00000002,0\r\n";
             var files = new Dictionary<string, string>
             {
-                { "LISTFILE2.txt", "mb_shumoku.txt,20190401,120000\r\nTool_code.txt,20190401,120000\r\nHTTPGET_URL.txt,20190401,120000\r\n" },
+                { "LISTFILE2.txt", "mb_shumoku.txt,20190401,120000\r\nCaltevex_code.txt,20190401,120000\r\nTool_code.txt,20190401,120000\r\nutiwake2.txt,20190401,120000\r\nUtiwake.txt,20190401,120000\r\nUTIWAKE_BUNRUI.txt,20190401,120000\r\nCAS_FURIWAKE.txt,20190401,120000\r\nHTTPGET_URL.txt,20190401,120000\r\n" },
                 { "mb_shumoku.txt", "種目コード,種目名,税区分\r\nA01,基本料,1\r\nA02,通話料,1\r\n" },
-                { "Tool_code.txt", "00000001\r\n0001,01,A01\r\n00000002\r\n01,東日本,ＮＴＴ東日本\r\n02,西日本,ＮＴＴ西日本\r\n" },
-                { "Caltevex_code.txt", "" }, { "utiwake2.txt", "" }, { "Utiwake.txt", "" },
-                { "UTIWAKE_BUNRUI.txt", "" }, { "CAS_FURIWAKE.txt", "" },
+                { "Caltevex_code.txt", "00000001\r\n13,東京都\r\n" },
+                { "Tool_code.txt", "00000001\r\n0001,01,A01\r\n00000002\r\n01,東日本,ＮＴＴ東日本\r\n" },
+                { "utiwake2.txt", "00000002\r\n" + utiwake }, { "Utiwake.txt", utiwake },
+                // Names for the three shipped categories; each excludes A01 from its own table, which
+                // 請求分類対コード表Ｍ names (内訳コード１Ｍ, 内訳コード２Ｍ of service 00000002, ドコモテーブルＭ).
+                { "UTIWAKE_BUNRUI.txt", "00000001\r\n1,ＮＴＴ,内訳\r\n2,ＮＴＴ,内訳２\r\n3,ドコモ,種目\r\n00000002\r\n01,基本料,1,1,1\r\n00000003\r\n1,23,1,A01,01\r\n2,02,1,A01,01\r\n3,03,1,A01,01\r\n" },
+                // Map 7's category gets the CAS split: the code of 0002 moves from subcategory 23 to 05.
+                { "CAS_FURIWAKE.txt", "擬似内訳コード,小分類コード\r\n0002,05\r\n" },
             };
             using (var server = new CodeServer(files))
             {
@@ -117,10 +127,17 @@ namespace Caltevex.Bmt.Tests
             }
 
             Assert.Equal(new[] { "A01", "A02", "ZZZ" }, Column("MSTDB", "SELECT 種目コード FROM NEBLT.[ドコモテーブルＭ] ORDER BY 種目コード"));
-            Assert.Equal(new[] { "01", "02" }, Column("MSTDB", "SELECT 利用会社コード FROM NEBLT.[利用会社コードＭ] ORDER BY 利用会社コード"));
-            Assert.Equal(1, Db.Count("MSTDB", "ダイヤルイン税区分コードＭ", "擬似内訳コード = '0001' AND 請求内訳コード = 'A01'"));
+            Assert.Equal(new[] { "1 05 A02", "1 23 ZZZ", "2 02 A02", "2 02 ZZZ", "3 03 A02", "3 03 ZZZ" },
+                Column("MSTDB", "SELECT CAST(CAST(請求分類 AS int) AS varchar(3)) + ' ' + 小分類コード + ' ' + 請求内訳コード FROM NEBLT.[請求内訳分類コードＭ] ORDER BY 1"));
+            Assert.Equal("ドコモ", Db.Scalar("MSTDB", "SELECT 大分類名称 FROM NEBLT.[請求分類名称Ｍ] WHERE 請求分類 = 3"));
             var saved = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), workFolder, "コード表");
             Assert.True(File.Exists(Path.Combine(saved, "LISTFILE2.txt")));
+
+            // Map 1 belongs to category 1, now named, so ESPTTL registers the file.
+            var import = NewModel();
+            Assert.Equal(ImportCheckResult.Success, Check(import));
+            Assert.Equal(ImportResult.Success, import.ImportLocalFile("0", "0"));
+            Assert.Equal(new[] { "0312345678" }, Imported("201904"));
         }
 
         [Fact]

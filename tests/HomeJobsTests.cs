@@ -28,7 +28,7 @@ namespace Caltevex.Bmt.Tests
         public HomeJobsTests()
         {
             Db.Reset();
-            Db.Execute("MSTDB", "INSERT INTO NEBLT.[請求分類名称Ｍ] ([請求分類], [大分類名称], [中分類名称]) VALUES (1, @p0, @p1)", "NTT東日本", "基本料");
+            Db.Execute("MSTDB", "UPDATE NEBLT.[請求分類名称Ｍ] SET [大分類名称] = @p0, [中分類名称] = @p1 WHERE [請求分類] = 1", "NTT東日本", "基本料");
             Db.Execute("MSTDB", "INSERT INTO NEBLT.[請求小分類名称Ｍ] ([小分類コード], [請求名称], [請求分類]) VALUES ('01', @p0, 1)", "基本料金");
             foreach (var month in new[] { "202404", "202405" })
             {
