@@ -2,6 +2,7 @@
 // The book is kept in memory and written as a real .xlsx through ClosedXML.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using ClosedXML.Excel;
 
 namespace C1.WPF.Excel
@@ -162,7 +163,12 @@ namespace C1.WPF.Excel
                         }
                     }
                 }
-                workbook.SaveAs(fileName);
+                // Through a file stream, because SaveAs(fileName) would create a missing folder
+                // where a file write throws DirectoryNotFoundException.
+                using (var stream = new FileStream(fileName, FileMode.Create))
+                {
+                    workbook.SaveAs(stream);
+                }
             }
         }
 

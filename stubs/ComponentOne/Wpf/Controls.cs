@@ -148,6 +148,9 @@ namespace C1.WPF
 
         public new C1TreeViewItem SelectedItem => base.SelectedItem as C1TreeViewItem;
 
+        /// <summary>Items can be dragged (raising DragOver and DragDrop) only when this is true; false by default.</summary>
+        public bool AllowDragDrop { get; set; }
+
         public event EventHandler<ItemPreparedEventArgs> ItemPrepared;
         public new event DragDropEventHandler DragOver;
         public event DragDropEventHandler DragDrop;
@@ -210,6 +213,7 @@ namespace C1.WPF
             if (_dragSource == null || e.LeftButton != MouseButtonState.Pressed) return;
             if (!_dragging)
             {
+                if (!AllowDragDrop) return;
                 var moved = e.GetPosition(this) - _mouseDownPoint;
                 if (Math.Abs(moved.X) < SystemParameters.MinimumHorizontalDragDistance
                     && Math.Abs(moved.Y) < SystemParameters.MinimumVerticalDragDistance) return;

@@ -731,7 +731,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
 
         private void MainWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            e.Cancel = !IsNavigationAvailable(AfterSaveNavigateTo.None);
+            e.Cancel = !IsNavigationAvailable(AfterSaveNavigateTo.Close);
         }
 
         /// <summary>

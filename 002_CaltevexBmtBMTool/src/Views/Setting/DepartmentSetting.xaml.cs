@@ -146,9 +146,9 @@ namespace Caltevex.Bmt.BMTool.Views.Setting
 
             tempSelectedLines.AddRange(selectedRows.Select(row => DepartmentLineNumberTable[row, PurposeGridColIndex.DepartmentNameLineNumber].ToString()));
 
-            // A null selection becomes an empty string. It still goes through the checks and can
-            // be set.
-            var typedPurpose = SetPurposeComboBox.SelectedValue != null ? SetPurposeComboBox.SelectedValue.ToString() : string.Empty;
+            // The typed text is read, so a purpose not yet in the list reaches SetLinePurpose, which
+            // adds it. Empty text still goes through the checks and can be set.
+            var typedPurpose = SetPurposeComboBox.Text;
 
             if (StringExtension.HasWrongCharacter(typedPurpose))
             {
@@ -180,7 +180,7 @@ namespace Caltevex.Bmt.BMTool.Views.Setting
             // cleared for the next entry.
             FillDepartmentLineNumberToTable();
 
-            SetPurposeComboBox.SelectedValue = string.Empty;
+            SetPurposeComboBox.Text = string.Empty;
         }
 
         private void BreadcrumbListBox_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
