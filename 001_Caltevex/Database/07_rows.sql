@@ -21,7 +21,7 @@ GO
 -- updatedFile.ToUpper()); テーブル名称 is the table that file fills and that rows with 除きフラグ 1 read:
 -- 内訳コード１Ｍ (Utiwake.txt), 内訳コード２Ｍ (utiwake2.txt) or, for any other name, a table with a
 -- 種目コード column, ドコモテーブルＭ (mb_shumoku.txt). Only 内訳コード２Ｍ is read by service; the code
--- names none for it, so it takes 00000002, the first service that Create_内訳コード２Ｍ_Entities ends.
+-- names none for it, so it takes 00000002, the first service that Create_内訳コード２Ｍ_Entities writes an end row for.
 -- 請求分類対マッピングＭ: every マッピングＮｏ that SetMapNo and CheckFileNameWithMapNo* give (1-17,
 -- 19-23; 18 is only named in ranges). The code ties no map to a category except map 7, whose
 -- CAS振分 rows UpdateWithCasFuriwakeInfo builds from 内訳コード１Ｍ codes, so every map takes category 1.
