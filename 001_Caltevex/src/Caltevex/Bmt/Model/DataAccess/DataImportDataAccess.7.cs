@@ -60,10 +60,11 @@ namespace Caltevex.Bmt.Model.DataAccess
                 }
 
                 // Runs after the flags are set so that only flagged categories are cleared. The
-                // delete stays pending until the first SubmitChanges in the loop below.
+                // delete is submitted before any new rows are added.
                 masterDataContext.請求内訳分類コードＭ.DeleteAllOnSubmit(
                     masterDataContext.請求内訳分類コードＭ.Where(
                         s => masterDataContext.請求内訳分類外部情報Ｄ.Where(m => m.再作成フラグ.Equals("1")).Select(m => m.請求分類).Any(m => m == s.請求分類)));
+                masterDataContext.SubmitChanges();
 
                 // Inner join: a flagged category with no code-table row gets no new rows, and each
                 // source row repeats once per matching code-table row.
