@@ -78,6 +78,8 @@ namespace Caltevex.Bmt.Tests
         [Fact]
         public void SavingWritesTreeLinesAndPurposesForEveryMonthOfThePeriod()
         {
+            // L4 had another purpose in an older month; it is still listed once.
+            Line(L4, "202312", Sales, "受付");
             var model = NewDepartmentModel(2);
             Assert.True(model.FillDepartmentAndLineNumberInfo(Jan, Feb, Feb));
             // L4 has no row in the base month, so it is listed under 未所属.

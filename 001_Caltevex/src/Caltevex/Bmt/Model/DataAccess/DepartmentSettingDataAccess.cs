@@ -161,10 +161,10 @@ namespace Caltevex.Bmt.Model.DataAccess
             sb.Append("    A.電話番号 LineNumber, ");
             // Lines seen anywhere in the range but not in the base month are listed under the code
             // that InsertDepartmentInfo names 未所属. B is joined on 電話番号 only, with no month
-            // condition. So such a line yields one row per distinct purpose it has in any month,
-            // because UNION only drops identical rows.
+            // condition. The rows are grouped by line, so such a line yields one row, carrying the
+            // greatest purpose it has in any month.
             sb.Append("    '0000000000000001' DepartmentCode, ");
-            sb.Append("    B.利用用途 Purpose ");
+            sb.Append("    MAX(B.利用用途) Purpose ");
             sb.Append("FROM ");
             sb.Append("    ( ");
             sb.Append("        SELECT ");
@@ -187,6 +187,8 @@ namespace Caltevex.Bmt.Model.DataAccess
             sb.Append("        WHERE ");
             sb.Append("            年月 = '{2:yyyyMM}' ");
             sb.Append("    ) ");
+            sb.Append("GROUP BY ");
+            sb.Append("    A.電話番号 ");
             sb.Append("ORDER BY ");
             sb.Append("    LineNumber ");
 
