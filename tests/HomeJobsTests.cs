@@ -126,6 +126,11 @@ namespace Caltevex.Bmt.Tests
             var limited = new HomeMainModel(2, Db.Tran1);
             Assert.Equal(HomeMainModel.SearchResultStatus.OutOfSearchCountLimit, limited.FillSearchResult(new BackgroundWorker(), null, "0311*", April, May));
             Assert.Equal(2, limited.SearchResult.Count);
+
+            // The limit counts only matches in the period, however many newer months match.
+            var single = new HomeMainModel(1, Db.Tran1);
+            Assert.Equal(HomeMainModel.SearchResultStatus.OutOfSearchCountLimit, single.FillSearchResult(new BackgroundWorker(), "*部", null, April, April));
+            Assert.Equal(new[] { "202404" }, single.SearchResult.Select(r => r.DepartmentItem.年月));
         }
 
         [Fact]

@@ -239,10 +239,10 @@ namespace Caltevex.Bmt.Model.DataAccess
         {
             Logger.TraceBeginMethod(GetType(), departmentName, from, to);
 
-            // The inner query caps the name match across all months, newest first, then
-            // materialises it with ToList. The date range runs afterwards in memory, because LINQ
-            // to SQL cannot translate YearMonthToDateTime into SQL. The list can therefore hold
-            // fewer rows than the cap even when more matches exist in range. departmentName goes
+            // The inner query takes the name matches across all months, newest first, and
+            // materialises them with ToList. The date range runs afterwards in memory, because LINQ
+            // to SQL cannot translate YearMonthToDateTime into SQL. The cap is applied after the
+            // date range, so it counts only matches in range. departmentName goes
             // to LIKE as given, so the caller supplies any wildcards.
             var queryResult =
                 (from i in
@@ -251,10 +251,10 @@ namespace Caltevex.Bmt.Model.DataAccess
                         orderby di.年月 descending,
                             di.部課名,
                             di.部課コード
-                        select di).Take(_searchResultMaxCount).ToList()
+                        select di).ToList()
                 where i.年月.YearMonthToDateTime() >= @from && i.年月.YearMonthToDateTime() <= to
                 orderby i.年月 descending, i.部課名, i.部課コード
-                select i).ToList();
+                select i).Take(_searchResultMaxCount).ToList();
 
             Logger.TraceEndMethod(GetType());
 
