@@ -143,9 +143,9 @@ namespace Caltevex.Bmt.Model.Model.Home
                 {
                     // All twelve deletes share this one scope. If any of them throws, Complete is
                     // never reached and disposing the scope rolls back the work enlisted in it.
-                    // The scope's own default timeout still applies, separately from the command
-                    // timeout.
-                    using (TransactionScope ts = new TransactionScope())
+                    // The scope is given a day, as the other long scopes are, separately from the
+                    // command timeout.
+                    using (TransactionScope ts = new TransactionScope(TransactionScopeOption.Required, new TimeSpan(1, 0, 0, 0)))
                     {
                         DeleteTransactions(da, yearMonth);
                         // Complete must stay the last call inside the scope. A commit failure is
