@@ -762,8 +762,14 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             {
                 IsIdle = false;
                 CommonItemStateHolder.IsNavigateAvailable = false; // 読込／更新の間はナビゲートさせない
-                asyncTask();
-                IsIdle = true; // 読込終了
+                try
+                {
+                    asyncTask();
+                }
+                finally
+                {
+                    IsIdle = true; // 読込終了
+                }
             }).ContinueWith(t =>
             {
                 // The continuation runs whether asyncTask completes or throws. Unsubscribing and
