@@ -1,4 +1,5 @@
 using Livet.Commands;
+using Caltevex.Bmt.BMTCommon.Utility;
 using Caltevex.Bmt.BMTool.Commands;
 using Caltevex.Bmt.BMTool.Commands.Navigation;
 using Caltevex.Bmt.BMTool.Utility;
@@ -118,10 +119,15 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
 
         private void CopySectionr_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            MainWindow.ShowProgress(false);
+            if (e.Error != null)
+            {
+                BMTMessageBox.Error("(E0002)データベースの処理中にエラーが発生しました。");
+                return;
+            }
             // Advancing here, after the copy, keeps DoWork copying into the month that was
             // displayed.
             currentItemIdx++;
-            MainWindow.ShowProgress(false);
             // After the last month, the close handler is removed and the screen returns to data
             // import. A new delegate removes it because delegates match by target and method.
             if (currentItemIdx == dataImportModel.CopiedBillingYearMonthList.Count)
