@@ -81,11 +81,19 @@ namespace Caltevex.Bmt.BMTool.Views.Home.Details
                 }
 
                 // Get Index
-                if (otherStartRowIndex == -1 && txt == " その他の部課・回線")
-                    otherStartRowIndex = rng.Row;
+                otherStartRowIndex = -1;
+                for (int i = 0; i < grid.Rows.Count; i++)
+                {
+                    var value = grid[i, 0];
+                    if (value != null && value.ToString() == " その他の部課・回線")
+                    {
+                        otherStartRowIndex = i;
+                        break;
+                    }
+                }
 
-                // The index is set the first time the " その他の部課・回線" row is rendered and is never
-                // reset, so every row below it renders as plain black text. The match needs the
+                // The index is looked up from the grid's current rows, so every row below the
+                // " その他の部課・回線" row renders as plain black text. The match needs the
                 // leading space.
                 if (txt == "合計" || txt == " その他の部課・回線" || (otherStartRowIndex != -1 && otherStartRowIndex < rng.Row))
                 {
