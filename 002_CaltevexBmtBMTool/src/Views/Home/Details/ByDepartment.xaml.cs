@@ -317,6 +317,10 @@ namespace Caltevex.Bmt.BMTool.Views.Home.Details
         private void DetailedTelephoneBillGrid_OnSortedColumn(object sender, CellRangeEventArgs e)
         {
             //現在選択中のレコードにて処理継続
+            if (DetailedTelephoneBillGrid.SelectedItem == null)
+            {
+                return;
+            }
             var selSortOrder = ((DetailedPhoneBillItem)DetailedTelephoneBillGrid.SelectedItem).SortOrder;
 
             // The row is found again by SortOrder rather than by index, because sorting moves the
@@ -376,6 +380,10 @@ namespace Caltevex.Bmt.BMTool.Views.Home.Details
         private void UsageFeeCaltevexCommGrid_OnSortedColumn(object sender, CellRangeEventArgs e)
         {
             //現在選択中のレコードにて処理継続
+            if (UsageFeeCaltevexCommGrid.SelectedItem == null)
+            {
+                return;
+            }
             var selSortOrder = ((DetailedPhoneBillItem)UsageFeeCaltevexCommGrid.SelectedItem).SortOrder;
 
             // Row index changes with the sort, so the record is located again by its SortOrder.
@@ -430,6 +438,10 @@ namespace Caltevex.Bmt.BMTool.Views.Home.Details
         private void UsageFeeCaltevexDocomoGrid_OnSortedColumn(object sender, CellRangeEventArgs e)
         {
             //現在選択中のレコードにて処理継続
+            if (UsageFeeCaltevexDocomoGrid.SelectedItem == null)
+            {
+                return;
+            }
             var selSortOrder = ((DetailedPhoneBillItem)UsageFeeCaltevexDocomoGrid.SelectedItem).SortOrder;
 
             // Row index changes with the sort, so the record is located again by its SortOrder.
