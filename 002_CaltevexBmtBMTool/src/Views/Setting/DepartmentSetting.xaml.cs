@@ -21,8 +21,8 @@ namespace Caltevex.Bmt.BMTool.Views.Setting
     {
         #region CONSTANT
         /// <summary>
-        /// Compared with string.Length, so this counts characters, not bytes. Twenty half-width
-        /// characters also pass.
+        /// Limit in full-width characters. The check compares Shift_JIS bytes against twice this
+        /// value, so forty half-width characters also pass.
         /// </summary>
         private const int Purpose_Max_Length = 20;
 
@@ -164,7 +164,7 @@ namespace Caltevex.Bmt.BMTool.Views.Setting
                 return;
             }
 
-            if (typedPurpose.Length > Purpose_Max_Length)
+            if (System.Text.Encoding.GetEncoding("shift_jis").GetByteCount(typedPurpose) > Purpose_Max_Length * 2)
             {
                 BMTMessageBox.Error("(E0050)利用用途は全角20文字以内（半角40文字以内）で設定してください。");
                 return;
