@@ -148,15 +148,20 @@ namespace Caltevex.Bmt.BMTCommon.Utility
                 {
                     this.optimizedDatabaseList.Add(targetDatabaseName);
                 }
-                UpdateCatalogView(targetDatabaseName);
-
-                // An exception from either DBCC call propagates and skips the removal below. The
-                // name then stays in the list, and later calls for it do nothing.
-                ShrinkDatabaseInnner(targetDatabaseName);
-
-                lock (_lockObject)
+                try
                 {
-                    this.optimizedDatabaseList.Remove(targetDatabaseName);
+                    UpdateCatalogView(targetDatabaseName);
+
+                    // An exception from either DBCC call propagates, but the removal below still
+                    // runs, so later calls for the name can shrink it again.
+                    ShrinkDatabaseInnner(targetDatabaseName);
+                }
+                finally
+                {
+                    lock (_lockObject)
+                    {
+                        this.optimizedDatabaseList.Remove(targetDatabaseName);
+                    }
                 }
             }
         }
@@ -209,8 +214,8 @@ namespace Caltevex.Bmt.BMTCommon.Utility
 
                     var command = new SqlCommand(commandText, connection);
 
-                    // The default SqlCommand timeout of 30 seconds applies, so a long shrink can
-                    // end in a SqlException.
+                    // No command timeout applies, so a long shrink can run to completion.
+                    command.CommandTimeout = 0;
                     command.ExecuteNonQuery();
 
                 }
