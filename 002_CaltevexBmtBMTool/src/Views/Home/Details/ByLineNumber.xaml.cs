@@ -233,6 +233,10 @@ namespace Caltevex.Bmt.BMTool.Views.Home.Details
         /// </summary>
         private void DetailedTelephoneBillGrid_OnSortedColumn(object sender, CellRangeEventArgs e)
         {
+            if (DetailedTelephoneBillGrid.SelectedItem == null)
+            {
+                return;
+            }
             int sortOrderWhenSelected =
                 ((DetailedPhoneBillItem) DetailedTelephoneBillGrid.SelectedItem).SortOrder;
 
@@ -262,6 +266,10 @@ namespace Caltevex.Bmt.BMTool.Views.Home.Details
         /// </summary>
         private void UsageFeeCaltevexCommGrid_OnSortedColumn(object sender, CellRangeEventArgs e)
         {
+            if (UsageFeeCaltevexCommGrid.SelectedItem == null)
+            {
+                return;
+            }
             int sortOrderWhenSelected =
                 ((DetailedPhoneBillItem) UsageFeeCaltevexCommGrid.SelectedItem).SortOrder;
 
@@ -287,6 +295,10 @@ namespace Caltevex.Bmt.BMTool.Views.Home.Details
         /// </summary>
         private void UsageFeeCaltevexDocomoGrid_OnSortedColumn(object sender, CellRangeEventArgs e)
         {
+            if (UsageFeeCaltevexDocomoGrid.SelectedItem == null)
+            {
+                return;
+            }
             int sortOrderWhenSelected =
                 ((DetailedPhoneBillItem) UsageFeeCaltevexDocomoGrid.SelectedItem).SortOrder;
 
