@@ -14,7 +14,7 @@ using CheckType = Caltevex.Bmt.Model.Model.Setting.ImportDepartmentSettingModel.
 namespace Caltevex.Bmt.Tests
 {
     /// <summary>
-    /// Department settings (J18-J22) through the models their view models call. Two months (2024-01, 2024-02) with
+    /// Department settings through the models their view models call. Two months (2024-01, 2024-02) with
     /// 本社 and 営業部 under it, lines L1 (本社), L2 (営業部), L3 (未所属) in both months and L4 in 2024-01 only;
     /// the code counter stands at 3 and the purpose list holds 受付 and FAX.
     /// </summary>
