@@ -9,7 +9,6 @@ using System.Transactions;
 
 using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.Model.DataAccess.Entity;
-using SubSystem = Model.DataAccess.Transactions.CommonCodeMaster;
 using Table = Caltevex.Bmt.Model.DataAccess.Dbml.Masters;
 /// <summary>
 /// 取込処理
