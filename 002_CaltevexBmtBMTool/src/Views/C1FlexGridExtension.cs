@@ -249,7 +249,7 @@ namespace Caltevex.Bmt.BMTool.Views
         /// <summary>
         /// C1のデータグリッドから、印刷用明細行を取得する拡張メソッド
         /// アライメントはヘッダはCenter、明細は左 Left、数値 Right固定とする
-        /// 通話料金書式：XXXXXXX.XX
+        /// 通話料金書式：##,##0.0
         /// </summary>
         /// <param name="grid">データグリッドの拡張元</param>
         /// <returns>印刷用明細行情報</returns>
