@@ -108,10 +108,10 @@ namespace Caltevex.Bmt.BMTCommon.Extensions
         public static bool IsShiftJisCharacters(this string text)
         {
             //元の文字列に含まれる?は変換不可の文字と区別するため、事前に別の文字に置き換える
-            string wait = text.Replace('?', '0');
+            string replacedText = text.Replace('?', '0');
 
             //文字列をシフトJIS(932)のbyte配列に変換し、変換できない文字に置き換えられた?が含まれないことを確認する。
-            return (Encoding.GetEncoding(932).GetBytes(wait).Where(c => (c == '?')).Count() == 0);
+            return (Encoding.GetEncoding(932).GetBytes(replacedText).Where(c => (c == '?')).Count() == 0);
         }
 
         /// <summary>

@@ -35,8 +35,7 @@ namespace Caltevex.Bmt.BMTCommon.IO
                 throw new System.IO.FileNotFoundException("読み取り対象のCSVファイルが存在しません");
             }
             // Null selects Shift_JIS.
-            Encoding csvEncoding = encoding ?? defultEncoding;
-            csvParser = new TextFieldParser(filePath, csvEncoding);
+            csvParser = new TextFieldParser(filePath, encoding ?? defultEncoding);
             csvParser.Delimiters = new string[] { "," };
             // Quoted fields may contain commas, and spaces around values are kept as part of the
             // field.

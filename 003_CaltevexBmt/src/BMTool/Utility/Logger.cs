@@ -172,11 +172,11 @@ namespace Caltevex.Bmt.BMTool.Utility
                 message.AppendFormat("{0}\t", className);
                 message.AppendFormat("{0}\t", currentMethodName.Name);
                 message.Append("メソッド開始しました。\t");
-                foreach (var tmp in args)
+                foreach (var argValue in args)
                 {
                     // Null args are written as "(null)" and empty ToString results as "(Empty)".
                     // For example, args (null, "") give "(null)\t(Empty)\t".
-                    var arg = tmp == null ? "(null)" : tmp.ToString();
+                    var arg = argValue == null ? "(null)" : argValue.ToString();
                     message.AppendFormat("{0}\t", string.IsNullOrEmpty(arg) ? "(Empty)" : arg);
                 }
 
