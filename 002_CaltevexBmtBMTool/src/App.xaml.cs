@@ -134,7 +134,7 @@ namespace Caltevex.Bmt.BMTool
             // StartupUri creates MainWindow only after this handler returns, so the initial target
             // set here is in place before the main window and its pages read
             // CommonItemStateHolder.
-            CommonItemStateHolder.SwitchTarget(string.Empty, ContentType.ByDepartment, "0000000000000000", DisplayRange.RecentRange);
+            CommonItemStateHolder.SwitchTarget(string.Empty, ContentType.ByDepartment, Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment, DisplayRange.RecentRange);
 
             // Livet's DispatcherHelper must know the UI dispatcher before any view model marshals
             // work through it.

@@ -23,7 +23,7 @@ namespace Caltevex.Bmt.BMTool.Models
         {
             // Hidden, not Collapsed, keeps the sign's layout space. Line items and items built
             // with Total have a DepartmentCode other than this code, so they show the sign.
-            get { return DepartmentCode != "0000000000000000" ? Visibility.Visible : Visibility.Hidden; }
+            get { return DepartmentCode != Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment ? Visibility.Visible : Visibility.Hidden; }
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace Caltevex.Bmt.BMTool.Commands.Navigation
             CommonItemStateHolder.SwitchTarget(
                 CommonItemStateHolder.NewestYearMonth,
                 ContentType.ByDepartment,
-                "0000000000000000",
+                Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment,
                 DisplayRange.RecentRange);
 
             _GoHomeCommand.Execute(parameter);

@@ -43,7 +43,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                 // Expanded only when the code equals this literal. The field is written directly,
                 // so no IsExpanded notification is raised; set DepartmentCode before the node is
                 // bound.
-                _IsExpanded = _DepartmentCode == "0000000000000000";
+                _IsExpanded = _DepartmentCode == Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment;
                 RaisePropertyChanged("DepartmentCode");
             }
         }
