@@ -268,7 +268,7 @@ namespace Caltevex.Bmt.BMTool.Models
         /// </summary>
         static CommonItemStateHolder()
         {
-            SelectedDepartmentCode = "0000000000000000";
+            SelectedDepartmentCode = Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment;
             IsNavigateAvailable = true;
         }
 
@@ -283,8 +283,7 @@ namespace Caltevex.Bmt.BMTool.Models
             // With no subscribers, nothing is raised.
             if (BillingTargetSelectionChanged != null)
             {
-                var args = new BillingTargetSelectionChangedEventArgs(targetType, target);
-                BillingTargetSelectionChanged.Invoke(sender, args);
+                BillingTargetSelectionChanged.Invoke(sender, new BillingTargetSelectionChangedEventArgs(targetType, target));
             }
         }
 

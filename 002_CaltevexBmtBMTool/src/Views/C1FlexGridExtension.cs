@@ -48,8 +48,7 @@ namespace Caltevex.Bmt.BMTool.Views
             // Header文字列設定
             headerTexts.ForEach((t) =>
             {
-                var l = new List<object>() { t };
-                items.Add(l);
+                items.Add(new List<object>() { t });
             });
 
             // ColumnHeader

@@ -417,8 +417,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
             // up first, No switches without a backup, and Cancel or closing the box aborts.
             if (_backupModel.IsBackupDataUpdated)
             {
-                MessageBoxResult messageBoxResult = BMTMessageBox.Confirm(MessageBoxButton.YesNoCancel, BMTMessages.Confirmation.C0015);
-                switch (messageBoxResult)
+                switch (BMTMessageBox.Confirm(MessageBoxButton.YesNoCancel, BMTMessages.Confirmation.C0015))
                 {
                     case MessageBoxResult.Yes:
                         needBackup = true;

@@ -350,8 +350,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
         private void InitializeWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // 取得成功判定
-            bool bResult = (bool)e.Result;
-            if (!bResult)
+            if (!(bool)e.Result)
             {
                 // プログレスバーを非表示にする
                 MainWindow.ShowProgress(false);

@@ -365,7 +365,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                 targetFromDateTime = targetDateTime.Month < 4
                     ? new DateTime(targetDateTime.Year - 1, 4, 1)
                     : new DateTime(targetDateTime.Year, 4, 1);
-                range = 12;
+                range = CommonItemStateHolder.YearRangeMonthCount;
             }
             else
             {

@@ -280,8 +280,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             // was.
             dialog.ShowNewFolderButton = false;
             dialog.SelectedPath = this.FolderPath;
-            DialogResult result = dialog.ShowDialog();
-            if (result == System.Windows.Forms.DialogResult.OK)
+            if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 // The assignment goes through the setter's validation and error message.
                 FolderPath = dialog.SelectedPath;
@@ -627,8 +626,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             ProgressTitle = DOWNLOAD;
             // Files are downloaded into WorkFolder. On Success they are kept until the
             // user answers the confirm dialog.
-            DownloadResult result = _model.GetDownloadResult(Settings.Default.WorkFolder);
-            switch (result)
+            switch (_model.GetDownloadResult(Settings.Default.WorkFolder))
             {
                 case DownloadResult.Undefind:
                     throw new NotImplementedException(NOT_IMPLEMENTED_MSG);
@@ -643,13 +641,13 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                         System.Windows.Application.Current.MainWindow.Closing += CancelClosing;
 
                         //ここからWaitingControlが表示される
-                        var cRet = BMTMessageBox.Confirm("(C0011)更新が存在します。更新を取込みますか？");
+                        var confirmResult = BMTMessageBox.Confirm("(C0011)更新が存在します。更新を取込みますか？");
 
                         // Both the handler and the idle flag are restored before any new
                         // ExecuteAsync starts, because ExecuteAsync subscribes again on its own.
                         System.Windows.Application.Current.MainWindow.Closing -= CancelClosing;
                         IsIdle = true; //画面が表示されているうちに購読を止める必要がある
-                        if (cRet == MessageBoxResult.OK)
+                        if (confirmResult == MessageBoxResult.OK)
                         {
                             ProgressTitle = IMPORT;
                             this.ExecuteAsync(this.UpdateCodesInnner);

@@ -789,7 +789,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
 
             DepartmentTreeItems = new System.Collections.ObjectModel.ObservableCollection<OraganizationLineNumerItem>
             {
-                BuildDepartmentTree("0000000000000000")
+                BuildDepartmentTree(Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment)
             };
         }
 
@@ -898,9 +898,8 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             // 2020. The list is newest first.
             var years =
                 _model.YearMonthList.Select(ym => ym.Month >= 4 ? ym.Year : ym.Year - 1).Distinct();
-            var ymList = years.OrderByDescending(y => y).ToList();
 
-            DisplayYearItems = new System.Collections.ObjectModel.ObservableCollection<int>(ymList);
+            DisplayYearItems = new System.Collections.ObjectModel.ObservableCollection<int>(years.OrderByDescending(y => y).ToList());
         }
 
         /// <summary>
@@ -917,7 +916,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
                 return null;
             }
 
-            var niitem = new OraganizationLineNumerItem()
+            var departmentNode = new OraganizationLineNumerItem()
             {
                 Header = department.部課名,
                 DepartmentCode = department.部課コード,
@@ -932,28 +931,28 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             {
                 // Children is created only when the first link or line number is found, so a node
                 // with neither keeps a null Children.
-                if (niitem.Children == null)
+                if (departmentNode.Children == null)
                 {
-                    niitem.Children = new System.Collections.ObjectModel.ObservableCollection<OraganizationLineNumerItem>();
+                    departmentNode.Children = new System.Collections.ObjectModel.ObservableCollection<OraganizationLineNumerItem>();
                 }
 
                 // A link with this code is held back and appended after all other child
                 // departments, whatever its display order. If several such links exist, only the
                 // last one built is kept.
-                if (l.部課コード == "0000000000000001")
+                if (l.部課コード == Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment)
                 {
 
                     itemRepresentativeDepartment = BuildDepartmentTree(l.部課コード);
                 }
                 else
                 {
-                    niitem.Children.Add(BuildDepartmentTree(l.部課コード));
+                    departmentNode.Children.Add(BuildDepartmentTree(l.部課コード));
                 }
             }
 
             if (itemRepresentativeDepartment != null)
             {
-                niitem.Children.Add(itemRepresentativeDepartment);
+                departmentNode.Children.Add(itemRepresentativeDepartment);
             }
 
             var numberInfos = _model.DepartmentLineLinkInfos.Where(dl => dl.部課コード == departmentCode)
@@ -967,17 +966,17 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home
             // Line numbers are always added after the child departments.
             if (numberInfos.Any())
             {
-                if (niitem.Children == null)
+                if (departmentNode.Children == null)
                 {
-                    niitem.Children = new System.Collections.ObjectModel.ObservableCollection<OraganizationLineNumerItem>(numberInfos);
+                    departmentNode.Children = new System.Collections.ObjectModel.ObservableCollection<OraganizationLineNumerItem>(numberInfos);
                 }
                 else
                 {
-                    numberInfos.ForEach(i => niitem.Children.Add(i));
+                    numberInfos.ForEach(i => departmentNode.Children.Add(i));
                 }
             }
 
-            return niitem;
+            return departmentNode;
         }
         #endregion
 

@@ -284,8 +284,8 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
             // The all-lines root "0000000000000000" and the unassigned department
             // "0000000000000001" can never be deleted. Rename applies the same rule.
             var result = selectedTreeViewItem != null
-                       && selectedTreeViewItem.Tag.ToString() != "0000000000000000"
-                       && selectedTreeViewItem.Tag.ToString()!= "0000000000000001";
+                       && selectedTreeViewItem.Tag.ToString() != Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment
+                       && selectedTreeViewItem.Tag.ToString()!= Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment;
 
             Logger.TraceEndMethod(GetType());
             return result;
@@ -307,7 +307,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
 
             string targetDepartmentCode = selectedDepartmentItem.Tag as string;
 
-            if (targetDepartmentCode == null || targetDepartmentCode == "0000000000000000" || targetDepartmentCode == "0000000000000001")
+            if (targetDepartmentCode == null || targetDepartmentCode == Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment || targetDepartmentCode == Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment)
             {
                 return;
             }
@@ -319,14 +319,12 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
             // to the unassigned department "0000000000000001", which the confirmation message
             // calls 未所属.
             List<string> departmentCodes = GetDepartmentCodes(targetDepartmentCode);
-            List<LineNumberSettingItem> changedLineNumbers = _lineNumberItems.Select(l => new LineNumberSettingItem()
+            _lineNumberItems = _lineNumberItems.Select(l => new LineNumberSettingItem()
             {
-                DepartmentCode = departmentCodes.Any(d => d == l.DepartmentCode) ? "0000000000000001" : l.DepartmentCode,
+                DepartmentCode = departmentCodes.Any(d => d == l.DepartmentCode) ? Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment : l.DepartmentCode,
                 LineNumber = l.LineNumber,
                 Purpose = l.Purpose
             }).ToList();
-
-            _lineNumberItems = changedLineNumbers;
 
             //ユーザコントロールの方でスコープして行っているため
             selectedDepartmentItem.IsSelected = false;
@@ -404,7 +402,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
             // Adding under the root is allowed, but adding under the unassigned department is not.
             // The depth limit is enforced in AddLeaf itself.
             var result = selectedTreeViewItem != null
-                        && selectedTreeViewItem.Tag.ToString()!= "0000000000000001";
+                        && selectedTreeViewItem.Tag.ToString()!= Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment;
 
             Logger.TraceEndMethod(GetType());
             return result;
@@ -433,7 +431,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
             string departmentCode = _model.GetNewDepartmentCode();
             // The message shows that this value is the one that follows the 16-digit maximum, i.e.
             // numbering has run out. Null or empty means there is no numbering data.
-            if (departmentCode == "1000000000000000")
+            if (departmentCode == Constants.CommonConst.ReservedDepartmentCode.DepartmentCodeMax)
             {
                 BMTMessageBox.Error("(E0015)部課コードが最大値(9999999999999999)に達しました。これ以上部課を作成できません。");
                 return;
@@ -515,7 +513,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
             };
 
             //全回線情報行は表示のみなので省く
-            if (currentDepartment.DepartmentCode != "0000000000000000")
+            if (currentDepartment.DepartmentCode != Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment)
                 _departmentSettingItems.Add(currentDepartment);
 
             //再帰
@@ -531,8 +529,8 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
 
             var selectedTreeViewItem = this._departmentTree?.SelectedItem;
             var result = selectedTreeViewItem != null
-                        && selectedTreeViewItem.Tag.ToString() != "0000000000000000"
-                        && selectedTreeViewItem.Tag.ToString()!= "0000000000000001";
+                        && selectedTreeViewItem.Tag.ToString() != Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment
+                        && selectedTreeViewItem.Tag.ToString()!= Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment;
 
             Logger.TraceEndMethod(GetType());
             return result;
@@ -787,7 +785,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
             _lineNumberItems = new List<LineNumberSettingItem>(_model.LineNumberItems);
 
             //部課ツリー構築
-            this.DepartmentC1TreeViewItem = this.BuildDepartmentTreeView("0000000000000000", "0000000000000000");
+            this.DepartmentC1TreeViewItem = this.BuildDepartmentTreeView(Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment, Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment);
             _departmentTree.Items.Add(this.DepartmentC1TreeViewItem);
                         
             LinePurposeItems = new ObservableCollection<PurposeItem>();
@@ -818,7 +816,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
             //現在選択されている部課
             if ((this._departmentTree.SelectedItem == null) || (this._departmentTree.SelectedItem == null))
             {
-                selectedDepartmentCode = "0000000000000000";
+                selectedDepartmentCode = Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment;
                 selectedDepartmentName = "全回線情報";
                 SelectedDepartmentCode = selectedDepartmentCode;
                 SelectedDepartmentName = selectedDepartmentName;
@@ -828,9 +826,9 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
                 C1TreeViewItem selectedDepartmentItem = this._departmentTree.SelectedItem;
                 selectedDepartmentCode = selectedDepartmentItem.Tag as string;
 
-                if (selectedDepartmentCode == null || selectedDepartmentCode == "0000000000000000")
+                if (selectedDepartmentCode == null || selectedDepartmentCode == Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment)
                 {
-                    selectedDepartmentCode = "0000000000000000";
+                    selectedDepartmentCode = Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment;
                     selectedDepartmentName = "全回線情報";
                     SelectedDepartmentCode = selectedDepartmentCode;
                     SelectedDepartmentName = selectedDepartmentName;
@@ -878,15 +876,15 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
         /// <param name="departmentCode">親部課コード(0000000000000000）</param>
         /// <param name="selectedDepartmentCode">選択中の部課コード</param>
         /// <returns>部課ツリー構造</returns>
-        private C1.WPF.C1TreeViewItem BuildDepartmentTreeView(string departmentCode, string selectedDepartmentCode = "0000000000000000")
+        private C1.WPF.C1TreeViewItem BuildDepartmentTreeView(string departmentCode, string selectedDepartmentCode = Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment)
         {
             Logger.TraceBeginMethod(GetType(), departmentCode);
 
             C1TreeViewItem treeItem = new C1TreeViewItem()
             {
-                Header = departmentCode == "0000000000000000" ? "全回線情報" : _departmentSettingItems.Where(d => d.DepartmentCode == departmentCode).Select(d => d.DepartmentName).FirstOrDefault(),
+                Header = departmentCode == Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment ? "全回線情報" : _departmentSettingItems.Where(d => d.DepartmentCode == departmentCode).Select(d => d.DepartmentName).FirstOrDefault(),
                 Tag = departmentCode,
-                IsExpanded = departmentCode == "0000000000000000"
+                IsExpanded = departmentCode == Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment
             };
 
 
@@ -904,9 +902,9 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
                        .Select(d => d.DepartmentCode).ToList();
 
             //未所属部課は最後に表示するので、未所属以外の部課から表示していく
-            items.Where(dc => dc != "0000000000000001").ToList().
+            items.Where(dc => dc != Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment).ToList().
                 ForEach(c => treeItem.Items.Add(this.BuildDepartmentTreeView(c, selectedDepartmentCode)));
-            items.Where(dc => dc == "0000000000000001").ToList().
+            items.Where(dc => dc == Constants.CommonConst.ReservedDepartmentCode.UndefineDepartment).ToList().
                 ForEach(c => treeItem.Items.Add(this.BuildDepartmentTreeView(c, selectedDepartmentCode)));
 
             Logger.TraceEndMethod(GetType());
@@ -955,7 +953,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
 
             C1TreeViewItem parseStart = this._departmentTree.Items[0] as C1TreeViewItem;
 
-            this.ParseDepartmentTreeItems("0000000000000000", parseStart);
+            this.ParseDepartmentTreeItems(Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment, parseStart);
         }
 
         /// <summary>
@@ -1077,7 +1075,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
         /// not reachable from the root are never counted. The result goes into departmentMaxLevel,
         /// which the caller must reset first.
         /// </summary>
-        private void GetMaxDepartmentLevel(List<DepartmentSettingItem> departmentItems, string departmentCode = "0000000000000000", int level = 0)
+        private void GetMaxDepartmentLevel(List<DepartmentSettingItem> departmentItems, string departmentCode = Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment, int level = 0)
         {
             if (departmentMaxLevel < level)
             {
@@ -1129,7 +1127,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
             }
             _departmentSettingItems = sourceDepartmentItems;
             //画面に表示している部課ツリー情報は、パースした物を再設計して作りなおす
-            this.DepartmentC1TreeViewItem = this.BuildDepartmentTreeView("0000000000000000", destinationDepartmentCode);
+            this.DepartmentC1TreeViewItem = this.BuildDepartmentTreeView(Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment, destinationDepartmentCode);
             this._departmentTree.Items.Clear();
             this._departmentTree.Items.Add(this.DepartmentC1TreeViewItem);
             isMovingDepartment = false;
@@ -1179,14 +1177,13 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
             }
             // Lines are reassigned by building new items rather than editing the old ones. A line
             // number listed in selectedLineNumbers but absent from _lineNumberItems is ignored.
-            List<LineNumberSettingItem> changedLineNumbers = _lineNumberItems.Select(l => new LineNumberSettingItem()
+            _lineNumberItems = _lineNumberItems.Select(l => new LineNumberSettingItem()
             {
                 DepartmentCode = selectedLineNumbers.Any(sln => sln == l.LineNumber) ? targetDepartmentCode : l.DepartmentCode,
                 LineNumber = l.LineNumber,
                 Purpose = l.Purpose
             }).ToList();
 
-            _lineNumberItems = changedLineNumbers;
             FillLinePurposeItems();
             SetPurposeEnabled = false;
             IsUpdated = true;

@@ -197,9 +197,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
         /// <param name="e">イベントデータ</param>
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            var result = (bool)e.Result;
-
-            if (result)
+            if ((bool)e.Result)
             {
                 BMTMessageBox.Information("(I0012)指定期間の部課別利用用途設定を初期化しました。");
             }

@@ -101,11 +101,11 @@ namespace Caltevex.Bmt.BMTool.Views.Home
             this.DisplayRangeRibbonComboBox.IsEnabled = true;
 
             var oraganizationLineNumerItem = selectedObject as OraganizationLineNumerItem;
-            int tmp;
+            int displayedYear;
             // A numeric value in the hidden range text box means a fiscal year is shown. Anything
             // else, including empty text, means the recent period.
             DisplayRange displayRange =
-                int.TryParse(DisplayRangeTextBox.Text, out tmp) ? DisplayRange.YearRange : DisplayRange.RecentRange;
+                int.TryParse(DisplayRangeTextBox.Text, out displayedYear) ? DisplayRange.YearRange : DisplayRange.RecentRange;
             // A fiscal year ends in March of the next calendar year, so fiscal year 2023 gives
             // "202403".
             string yearMonth = displayRange == DisplayRange.YearRange
@@ -172,12 +172,12 @@ namespace Caltevex.Bmt.BMTool.Views.Home
                 if (int.TryParse(this.DisplayRangeRibbonComboBox.SelectionBoxItem.ToString(), out var requestedYear))
                 {
                     CommonItemStateHolder.SwitchTarget($"{requestedYear + 1:D4}03", ContentType.ByDepartment,
-                        "0000000000000000", DisplayRange.YearRange);
+                        Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment, DisplayRange.YearRange);
                 }
                 else
                 {
                     CommonItemStateHolder.SwitchTarget(CommonItemStateHolder.NewestYearMonth, ContentType.ByDepartment,
-                        "0000000000000000", DisplayRange.RecentRange);
+                        Constants.CommonConst.ReservedDepartmentCode.AllLineDepartment, DisplayRange.RecentRange);
                 }
             }
         }
@@ -233,7 +233,7 @@ namespace Caltevex.Bmt.BMTool.Views.Home
             Vm.SideTabSelectedChanged();
             // Index 0 is the tree tab, so this re-enables the range selector that a search
             // selection disabled.
-            if (Vm.SideTabSelectedIndex == 0)
+            if (Vm.SideTabSelectedIndex == HomeMainViewModel.SideTabIndex.DepartmentTree)
             {
                 this.DisplayRangeRibbonComboBox.IsEnabled = true;
             }

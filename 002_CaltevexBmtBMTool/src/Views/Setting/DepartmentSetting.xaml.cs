@@ -196,10 +196,9 @@ namespace Caltevex.Bmt.BMTool.Views.Setting
 
             if (BreadcrumbListBox.SelectedIndex == BREADCRUMB_HOMEPAGE)
             {
-                var result = vm.IsNavigationAvailable(DepartmentSettingViewModel.AfterSaveNavigateTo.Home);
                 // When navigation is refused, the selection is reset so the same breadcrumb can be
                 // clicked again.
-                if (result == false)
+                if (vm.IsNavigationAvailable(DepartmentSettingViewModel.AfterSaveNavigateTo.Home) == false)
                 {
                     BreadcrumbListBox.SelectedIndex = BREADCRUMB_NOT_SELECT;
                     return;
@@ -207,8 +206,7 @@ namespace Caltevex.Bmt.BMTool.Views.Setting
             }
             else if (BreadcrumbListBox.SelectedIndex == BREADCRUMB_CHOOSE_YEAR_MONTH_PAGE)
             {
-                var result = vm.IsNavigationAvailable(DepartmentSettingViewModel.AfterSaveNavigateTo.ChooseYearMonth);
-                if (result == false)
+                if (vm.IsNavigationAvailable(DepartmentSettingViewModel.AfterSaveNavigateTo.ChooseYearMonth) == false)
                 {
                     BreadcrumbListBox.SelectedIndex = BREADCRUMB_NOT_SELECT;
                     return;

@@ -387,7 +387,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
             }
             else if (CommonItemStateHolder.CurrentDisplayRange == DisplayRange.YearRange)
             {
-                _monthMaxCount = 12;
+                _monthMaxCount = CommonItemStateHolder.YearRangeMonthCount;
                 // The year view covers an April-to-March year. For a current month of 2024-02 it
                 // starts at 2023-04 and shows 2023-04 to 2024-03; for 2024-05 it starts at
                 // 2024-04.
@@ -395,7 +395,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
             }
             else
             {
-                _monthMaxCount = 1;
+                _monthMaxCount = CommonItemStateHolder.SingleMonthRangeMonthCount;
                 _originDateTime = _currentDateTime;
             }
 
@@ -482,7 +482,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
                 Header = "請求年月",
                 IsReadOnly = true, 
                 AllowDragging = false,
-                Width = new GridLength(180),
+                Width = new GridLength(GridColumnWidth.BillinYearMonth),
                 HeaderBackground = GridHeaderBackgroundBrush, 
                 HeaderForeground = GridHeaderForegroundBrush, 
                 AllowSorting = false,
@@ -521,7 +521,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
                 Header = "総合計",
                 IsReadOnly = true,
                 AllowDragging = false,
-                Width = new GridLength(150),
+                Width = new GridLength(GridColumnWidth.Total),
                 HeaderHorizontalAlignment = HorizontalAlignment.Center,
                 HorizontalAlignment = HorizontalAlignment.Right,
                 HeaderBackground = GridHeaderBackgroundBrush,
@@ -543,7 +543,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
                 Header = "請求年月",
                 IsReadOnly = true,
                 AllowDragging = false,
-                Width = new GridLength(180),
+                Width = new GridLength(GridColumnWidth.BillinYearMonth),
                 HeaderBackground = GridHeaderBackgroundBrush,
                 HeaderForeground = GridHeaderForegroundBrush,
                 AllowSorting = false,
@@ -582,7 +582,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
                 Header = "総合計",
                 IsReadOnly = true,
                 AllowDragging = false,
-                Width = new GridLength(150),
+                Width = new GridLength(GridColumnWidth.Total),
                 HeaderHorizontalAlignment = HorizontalAlignment.Center,
                 HorizontalAlignment = HorizontalAlignment.Right,
                 HeaderBackground = GridHeaderBackgroundBrush,
@@ -644,7 +644,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
                 IsReadOnly = true,
                 AllowDragging = false,
                 Format = "##,0",
-                Width = new GridLength(150),
+                Width = new GridLength(GridColumnWidth.Total),
                 HorizontalAlignment = HorizontalAlignment.Right,
                 HeaderHorizontalAlignment = HorizontalAlignment.Center,
                 HeaderBackground = GridHeaderBackgroundBrush,
@@ -744,18 +744,18 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
             }
 
             // ***** 配下の部課名 分を追加
-            var itemByOtherDepartment = _model.BillingItemByDepartment.Where(item => item.上位部課 != CommonItemStateHolder.SelectedDepartmentCode).GroupBy(bi => bi.コード);
+            var itemsByOtherDepartment = _model.BillingItemByDepartment.Where(item => item.上位部課 != CommonItemStateHolder.SelectedDepartmentCode).GroupBy(bi => bi.コード);
             var billingFeeListByOtherDepartment = new List<Entity.BillingByDepartmentItem>();
-            foreach (var itemByOtherDepartment1 in itemByOtherDepartment)
+            foreach (var itemByOtherDepartment in itemsByOtherDepartment)
             {
                 var item = new Entity.BillingByDepartmentItem
                 {
                     All = "その他の部課・回線",
-                    BillingItemText = $"　　{itemByOtherDepartment1.First().部課名}",
-                    BillingItemCode = itemByOtherDepartment1.Key,
+                    BillingItemText = $"　　{itemByOtherDepartment.First().部課名}",
+                    BillingItemCode = itemByOtherDepartment.Key,
                     Fee = new List<decimal?>(),
                     FeeText = new List<string>(),
-                    Type = itemByOtherDepartment1.First().部課電話区分 == DepartmentRecord ? Entity.ItemType.Department : Entity.ItemType.LineNumber
+                    Type = itemByOtherDepartment.First().部課電話区分 == DepartmentRecord ? Entity.ItemType.Department : Entity.ItemType.LineNumber
                 };
 
                 _displayMonthList.ForEach(m => 
@@ -766,7 +766,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
                     item.FeeText.Add(string.Empty);
                 });
 
-                itemByOtherDepartment1.ToList().ForEach(c =>
+                itemByOtherDepartment.ToList().ForEach(c =>
                 {
                     // **********
                     // セルデータ に請求金額を追加します。
@@ -1031,9 +1031,8 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
             var documentWorker = new BackgroundWorker();
             documentWorker.DoWork += (sender, args) =>
                 {
-                    var document = _model.GetPrintDocument(departmentTree, departmentHeader, departmentItem, officeHeader, officeItem,
+                    args.Result = _model.GetPrintDocument(departmentTree, departmentHeader, departmentItem, officeHeader, officeItem,
                         caltevexAreaOffceHeader, caltevexAreaOfficeItem, caltevexCommHeader, caltevexCommItem, caltevexDocomoHeader, caltevexDocomoItem);
-                    args.Result = document;
                 };
 
             documentWorker.RunWorkerCompleted += documentWorker_RunWorkerCompleted;

@@ -245,7 +245,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
             }
             else if (CommonItemStateHolder.CurrentDisplayRange == DisplayRange.YearRange)
             {
-                _monthMaxCount = 12;
+                _monthMaxCount = CommonItemStateHolder.YearRangeMonthCount;
                 // The year range is the April-to-March year containing the current month. A
                 // January to March month starts at April of the previous calendar year.
                 _originDateTime = (_currentDateTime.Month < 4)
@@ -254,7 +254,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
             }
             else
             {
-                _monthMaxCount = 1;
+                _monthMaxCount = CommonItemStateHolder.SingleMonthRangeMonthCount;
                 _originDateTime = _currentDateTime;
             }
 
@@ -395,7 +395,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
                     AllowDragging = false,
                     AllowMerging = false,
                     Format = "##,#",
-                    Width = new GridLength(150),
+                    Width = new GridLength(ByDepartmentViewModel.GridColumnWidth.Total),
                     HeaderHorizontalAlignment = HorizontalAlignment.Center,
                     HorizontalAlignment = HorizontalAlignment.Right,
                     HeaderBackground = GridHeaderBackgroundBrush,
@@ -414,7 +414,7 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details
         {
             BillingFeeColumn = new Column
             {
-                Width = new GridLength(120),
+                Width = new GridLength(ByDepartmentViewModel.GridColumnWidth.BillingFee),
                 Binding = new Binding("FeeText"),
                 ColumnName = "MonthlyFee",
                 IsReadOnly = true,

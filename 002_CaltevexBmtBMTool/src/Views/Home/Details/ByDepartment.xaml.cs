@@ -331,13 +331,13 @@ namespace Caltevex.Bmt.BMTool.Views.Home.Details
 
             // SingleOrDefault throws InvalidOperationException when two rows share a SortOrder, so
             // SortOrder must be unique within each detail list.
-            var seldist = selRows.SingleOrDefault();
+            var selectedRowIndex = selRows.SingleOrDefault();
 
-            if (seldist != null)
+            if (selectedRowIndex != null)
             {
                 // Restores the row holding the same record, together with the column saved from
                 // the last selection change.
-                this.DetailedTelephoneBillGrid.Select((int)seldist, this.selectedUsageFeeCaltevexAreaOffice);
+                this.DetailedTelephoneBillGrid.Select(selectedRowIndex, this.selectedUsageFeeCaltevexAreaOffice);
             }
         }
 
@@ -391,11 +391,11 @@ namespace Caltevex.Bmt.BMTool.Views.Home.Details
                           where (((DetailedPhoneBillItem)n.DataItem).SortOrder == selSortOrder)
                           select n.Index;
 
-            var seldist = selRows.SingleOrDefault();
+            var selectedRowIndex = selRows.SingleOrDefault();
 
-            if (seldist != null)
+            if (selectedRowIndex != null)
             {
-                this.UsageFeeCaltevexCommGrid.Select((int)seldist, this.selectedUsageFeeCaltevexCommGrid);
+                this.UsageFeeCaltevexCommGrid.Select(selectedRowIndex, this.selectedUsageFeeCaltevexCommGrid);
             }
 
         }
@@ -449,11 +449,11 @@ namespace Caltevex.Bmt.BMTool.Views.Home.Details
                           where (((DetailedPhoneBillItem)o.DataItem).SortOrder == selSortOrder)
                           select o.Index;
 
-            var seldist = selRows.SingleOrDefault();
+            var selectedRowIndex = selRows.SingleOrDefault();
 
-            if (seldist != null)
+            if (selectedRowIndex != null)
             {
-                this.UsageFeeCaltevexDocomoGrid.Select((int)seldist, this.selectedUsageFeeCaltevexDocomo);
+                this.UsageFeeCaltevexDocomoGrid.Select(selectedRowIndex, this.selectedUsageFeeCaltevexDocomo);
             }
 
         }

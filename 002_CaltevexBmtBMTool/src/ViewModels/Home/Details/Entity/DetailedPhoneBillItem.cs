@@ -106,8 +106,8 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details.Entity
             int aliesYear = billingYear;
 
             List<string> months = new List<string>() { "01", "02" };
-            bool isB = (this.IsParentContainDecember && months.Contains(billingMonth));
-            if (callMonth > 2 && isB)
+            bool isJanFebBillWithDecemberCalls = (this.IsParentContainDecember && months.Contains(billingMonth));
+            if (callMonth > 2 && isJanFebBillWithDecemberCalls)
                 aliesYear--;
             return aliesYear;
         }
@@ -118,11 +118,10 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Home.Details.Entity
         /// </summary>
         public static bool IsContainDecember(List<DetailedPhoneBillItem> targetList)
         {
-            bool isC = targetList.Exists((d) =>
+            return targetList.Exists((d) =>
             {
                 return d.CallDate.Substring(0, 2).ToInt() == 12;
             });
-            return isC;
         }
 
         public decimal? BillingNendo { private get; set; }
