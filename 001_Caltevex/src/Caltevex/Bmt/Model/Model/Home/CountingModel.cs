@@ -62,7 +62,7 @@ namespace Caltevex.Bmt.Model.Model.Home
                                                                                      };
 
         /// <summary>印刷フォーマット（5.4.1.2.3 内訳別集計表示印刷出力パターン）</summary>
-        private readonly List<PrintTableFormat> _uchiwakeShuukeiPrintTableFormatsrintTableFormats = new List<PrintTableFormat>()
+        private readonly List<PrintTableFormat> _uchiwakeShuukeiPrintTableFormats = new List<PrintTableFormat>()
                                                                                                        {
                                                                                                            new PrintTableFormat() { Header = "部課名", Width = 2500U },
                                                                                                            new PrintTableFormat() { Header = "回線番号", Width = 1500U },
@@ -544,12 +544,12 @@ namespace Caltevex.Bmt.Model.Model.Home
                 fullsize = 0;
                 // Header cells run left to right, each starting at the summed width of the ones
                 // before it. The data fields use the same widths, so the columns line up.
-                for (int i = 0; i < this._uchiwakeShuukeiPrintTableFormatsrintTableFormats.Count; i++)
+                for (int i = 0; i < this._uchiwakeShuukeiPrintTableFormats.Count; i++)
                 {
                     TextField hField = new TextField()
                     {
                         Align = FieldAlignEnum.CenterBottom,
-                        Text = this._uchiwakeShuukeiPrintTableFormatsrintTableFormats[i].Header,
+                        Text = this._uchiwakeShuukeiPrintTableFormats[i].Header,
                         Top = pageHeaderHeight,
                         Left = fullsize,
                         MarginTop = BaseOffset,
@@ -558,9 +558,9 @@ namespace Caltevex.Bmt.Model.Model.Home
                         MarginRight = BaseOffset,
                         Width = this.GetPrintDocumentWidth(i, report.Layout.Width),
                         Height = resultHeaderHeight,
-                        BackColor = (Color)ColorConverter.ConvertFromString(Colors.AliceBlue.ToString()),
-                        ForeColor = (Color)ColorConverter.ConvertFromString(Colors.DarkBlue.ToString()),
-                        Border = new Border(21.0, (Color)ColorConverter.ConvertFromString(Colors.Black.ToString()), DashStyle.Solid),
+                        BackColor = Colors.AliceBlue,
+                        ForeColor = Colors.DarkBlue,
+                        Border = new Border(21.0, Colors.Black, DashStyle.Solid),
                         Font =
                         {
                             Name = "ＭＳ Ｐゴシック",
@@ -583,7 +583,7 @@ namespace Caltevex.Bmt.Model.Model.Home
                 {
                     DataTable bindingData = new DataTable();
                     const string ColnName = "Data";
-                    for (int index = 0; index < this._uchiwakeShuukeiPrintTableFormatsrintTableFormats.Count; index++)
+                    for (int index = 0; index < this._uchiwakeShuukeiPrintTableFormats.Count; index++)
                     {
                         // The names Data0 to Data7 are shared by the table column, the field name
                         // and the field expression. All three must match for a field to show its
@@ -623,9 +623,9 @@ namespace Caltevex.Bmt.Model.Model.Home
                             WordWrap = true,
                             Width = this.GetPrintDocumentWidth(index, report.Layout.Width),
                             Height = resultHeaderHeight,
-                            BackColor = (Color)ColorConverter.ConvertFromString(Colors.White.ToString()),
-                            ForeColor = (Color)ColorConverter.ConvertFromString(Colors.Black.ToString()),
-                            Border = new Border(21.0, (Color)ColorConverter.ConvertFromString(Colors.Black.ToString()), DashStyle.Solid),
+                            BackColor = Colors.White,
+                            ForeColor = Colors.Black,
+                            Border = new Border(21.0, Colors.Black, DashStyle.Solid),
                             Font =
                             {
                                 Name = "ＭＳ Ｐゴシック",
@@ -687,9 +687,9 @@ namespace Caltevex.Bmt.Model.Model.Home
                     MarginRight = BaseOffset,
                     Width = this.GetPrintDocumentWidth(6, report.Layout.Width),
                     Height = resultHeaderHeight,
-                    BackColor = (Color)ColorConverter.ConvertFromString(Colors.AliceBlue.ToString()),
-                    ForeColor = (Color)ColorConverter.ConvertFromString(Colors.Black.ToString()),
-                    Border = new Border(21.0, (Color)ColorConverter.ConvertFromString(Colors.Black.ToString()), DashStyle.Solid),
+                    BackColor = Colors.AliceBlue,
+                    ForeColor = Colors.Black,
+                    Border = new Border(21.0, Colors.Black, DashStyle.Solid),
                     Font =
                     {
                         Name = "ＭＳ Ｐゴシック",
@@ -710,9 +710,9 @@ namespace Caltevex.Bmt.Model.Model.Home
                     MarginRight = BaseOffset,
                     Width = this.GetPrintDocumentWidth(7, report.Layout.Width),
                     Height = resultHeaderHeight,
-                    BackColor = (Color)ColorConverter.ConvertFromString(Colors.White.ToString()),
-                    ForeColor = (Color)ColorConverter.ConvertFromString(Colors.Black.ToString()),
-                    Border = new Border(21.0, (Color)ColorConverter.ConvertFromString(Colors.Black.ToString()), DashStyle.Solid),
+                    BackColor = Colors.White,
+                    ForeColor = Colors.Black,
+                    Border = new Border(21.0, Colors.Black, DashStyle.Solid),
                     Font =
                     {
                         Name = "ＭＳ Ｐゴシック",
@@ -776,7 +776,7 @@ namespace Caltevex.Bmt.Model.Model.Home
             // The total is recomputed on every call. The index passed in must be 0 to 7, or the
             // list indexer throws.
             uint fullColWidth = 0;
-            foreach (PrintTableFormat format in this._uchiwakeShuukeiPrintTableFormatsrintTableFormats)
+            foreach (PrintTableFormat format in this._uchiwakeShuukeiPrintTableFormats)
             {
                 fullColWidth += format.Width;
             }
@@ -786,7 +786,7 @@ namespace Caltevex.Bmt.Model.Model.Home
             // (4000) gets floor(15000 * 4000 * 100 / 18500) / 100 = 3243.24. Because of the
             // flooring, the columns together can come out a little narrower than the layout but
             // never wider. The 100.0 keeps the division in double rather than uint.
-            return Math.Floor(reportWidth * this._uchiwakeShuukeiPrintTableFormatsrintTableFormats[clolmnIndex].Width * 100.0 / fullColWidth) / 100;
+            return Math.Floor(reportWidth * this._uchiwakeShuukeiPrintTableFormats[clolmnIndex].Width * 100.0 / fullColWidth) / 100;
         }
         #endregion
     }

@@ -136,8 +136,7 @@ namespace Caltevex.Bmt.Model.Model.Home.Details {
                     sheet.Columns[colIndex].Width = colIndex == 0 ? 3000 : 1500;
                     sheet[rowIndex, colIndex].Style = GetOfficeSheetStyle(sheet.Book, rowIndex, colIndex);
                     if (colData is decimal) {
-                        decimal dValue = (decimal)colData;
-                        sheet[rowIndex, colIndex].Value = dValue;
+                        sheet[rowIndex, colIndex].Value = (decimal)colData;
                     }
                     else {
                         // シートにデータを設定する
@@ -201,8 +200,7 @@ namespace Caltevex.Bmt.Model.Model.Home.Details {
                     }
 
                     if (colData is decimal) {
-                        decimal dValue = (decimal)colData;
-                        sheet[rowIndex, colIndex].Value = dValue;
+                        sheet[rowIndex, colIndex].Value = (decimal)colData;
                     }
                     else {
                         // 部課別なら末尾の空白を削除する
@@ -264,8 +262,7 @@ namespace Caltevex.Bmt.Model.Model.Home.Details {
                     sheet.Columns[colIndex].Width = colIndex == 0 ? 1300 : 1700;
                     sheet[rowIndex, colIndex].Style = GetPhoneBillingSheetStyle(sheet.Book, rowIndex, colIndex);
                     if (c is decimal) {
-                        decimal dValue = (decimal)c;
-                        sheet[rowIndex, colIndex].Value = dValue;
+                        sheet[rowIndex, colIndex].Value = (decimal)c;
                     }
                     else {
                         sheet[rowIndex, colIndex].Value = c;
@@ -565,9 +562,9 @@ namespace Caltevex.Bmt.Model.Model.Home.Details {
                     MarginRight = mv,
                     Width = width,
                     Height = rowHeight,
-                    BackColor = (Color)ColorConverter.ConvertFromString(Colors.DarkBlue.ToString()),
-                    ForeColor = (Color)ColorConverter.ConvertFromString(Colors.White.ToString()),
-                    Border = new Border(21, (Color)ColorConverter.ConvertFromString(Colors.Black.ToString()), C1.WPF.Document.DashStyle.Solid)
+                    BackColor = Colors.DarkBlue,
+                    ForeColor = Colors.White,
+                    Border = new Border(21, Colors.Black, C1.WPF.Document.DashStyle.Solid)
                 };
                 tfItem.Font.Name = "ＭＳ Ｐゴシック";
                 tfItem.Font.Size = 8;
@@ -624,9 +621,9 @@ namespace Caltevex.Bmt.Model.Model.Home.Details {
                     WordWrap = true,
                     Width = width,
                     Height = rowHeight,
-                    BackColor = (Color)ColorConverter.ConvertFromString(Colors.White.ToString()),
-                    ForeColor = (Color)ColorConverter.ConvertFromString(Colors.Black.ToString()),
-                    Border = new Border(21, (Color)ColorConverter.ConvertFromString(Colors.Black.ToString()), C1.WPF.Document.DashStyle.Solid),
+                    BackColor = Colors.White,
+                    ForeColor = Colors.Black,
+                    Border = new Border(21, Colors.Black, C1.WPF.Document.DashStyle.Solid),
                     Visible = i < header.HeaderItems.Count
                 };
                 // Binds the field to the DataN column of the recordset, so each field shows that
@@ -677,13 +674,13 @@ namespace Caltevex.Bmt.Model.Model.Home.Details {
                         // columns are typed int.
                         row[j++] = (int)align;
                         // 背景色と前景色
-                        Color back = (Color)ColorConverter.ConvertFromString(i_item.IsItemExist ? Colors.White.ToString() : Colors.DarkGray.ToString());
-                        Color fore = (Color)ColorConverter.ConvertFromString(Colors.Black.ToString());
+                        Color back = i_item.IsItemExist ? Colors.White : Colors.DarkGray;
+                        Color fore = Colors.Black;
                         // Grouping lines always use light cyan on dark blue. This overrides the
                         // dark gray that marks a missing item.
                         if (item.IsGroupingLine) {
-                            back = (Color)ColorConverter.ConvertFromString(Colors.LightCyan.ToString());
-                            fore = (Color)ColorConverter.ConvertFromString(Colors.DarkBlue.ToString());
+                            back = Colors.LightCyan;
+                            fore = Colors.DarkBlue;
                         }
                         row[j++] = back;
                         row[j++] = fore;
@@ -696,8 +693,8 @@ namespace Caltevex.Bmt.Model.Model.Home.Details {
                         row[j++] = (int)FieldAlignEnum.CenterBottom;
                         // Padding cells carry the same alignment and colours as the placeholder
                         // row, so every row has a full, typed set of values.
-                        row[j++] = (Color)ColorConverter.ConvertFromString(Colors.LightCyan.ToString());
-                        row[j++] = (Color)ColorConverter.ConvertFromString(Colors.Black.ToString());
+                        row[j++] = Colors.LightCyan;
+                        row[j++] = Colors.Black;
                     }
 
                     dt.Rows.Add(row);
@@ -717,8 +714,8 @@ namespace Caltevex.Bmt.Model.Model.Home.Details {
                 for (int hi = 0; hi < 20; hi++) {
                     row[j++] = string.Empty;
                     row[j++] = (int)FieldAlignEnum.CenterBottom;
-                    row[j++] = (Color)ColorConverter.ConvertFromString(Colors.LightCyan.ToString());
-                    row[j++] = (Color)ColorConverter.ConvertFromString(Colors.Black.ToString());
+                    row[j++] = Colors.LightCyan;
+                    row[j++] = Colors.Black;
                 }
 
                 dt.Rows.Add(row);
