@@ -9,6 +9,7 @@ using System.Transactions;
 
 using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.Model.DataAccess.Entity;
+using Caltevex.Bmt.Model.Model.Home;
 using Table = Caltevex.Bmt.Model.DataAccess.Dbml.Masters;
 /// <summary>
 /// 取込処理
@@ -29,7 +30,7 @@ namespace Caltevex.Bmt.Model.DataAccess
         private bool UpdateWith請求内訳分類コードＭ(List<string> updatedFileList)
         {
             // Written as 更新カウンタ on every inserted row.
-            int code = 1;
+            int updateCounter = 1;
 
             Logger.TraceBeginMethod(this.GetType(), updatedFileList.ToString());
             try
@@ -54,7 +55,7 @@ namespace Caltevex.Bmt.Model.DataAccess
                         " WHERE M05.ファイル名 = {1})" + Environment.NewLine);
 
                     // The file name is matched in upper case.
-                    masterDataContext.ExecuteCommand(updating.ToString(), new object[] { "1", updatedFile.ToUpper() });
+                    masterDataContext.ExecuteCommand(updating.ToString(), new object[] { UtiwakeBunrui.REMAKE, updatedFile.ToUpper() });
                     masterDataContext.SubmitChanges();
                 }
 
@@ -62,7 +63,7 @@ namespace Caltevex.Bmt.Model.DataAccess
                 // delete is submitted before any new rows are added.
                 masterDataContext.請求内訳分類コードＭ.DeleteAllOnSubmit(
                     masterDataContext.請求内訳分類コードＭ.Where(
-                        s => masterDataContext.請求内訳分類外部情報Ｄ.Where(m => m.再作成フラグ.Equals("1")).Select(m => m.請求分類).Any(m => m == s.請求分類)));
+                        s => masterDataContext.請求内訳分類外部情報Ｄ.Where(m => m.再作成フラグ.Equals(UtiwakeBunrui.REMAKE)).Select(m => m.請求分類).Any(m => m == s.請求分類)));
                 masterDataContext.SubmitChanges();
 
                 // Inner join: a flagged category with no code-table row gets no new rows, and each
@@ -79,7 +80,7 @@ namespace Caltevex.Bmt.Model.DataAccess
                     テーブル名 = cm.テーブル名称
                 });
 
-                foreach (var srcRow in src03.Where(sd => sd.再作成フラグ.Equals("1")))
+                foreach (var srcRow in src03.Where(sd => sd.再作成フラグ.Equals(UtiwakeBunrui.REMAKE)))
                 {
                     // With 除きフラグ "0" the code is copied as is. Otherwise 請求内訳コード is a comma list
                     // of codes to leave out, and one row is written for every other code in the
@@ -95,7 +96,7 @@ namespace Caltevex.Bmt.Model.DataAccess
                         newRow.更新日時 = DateTime.Now;
                         newRow.更新ユーザＩＤ = null;
                         newRow.更新業務ＩＤ = "S20";
-                        newRow.更新カウンタ = code;
+                        newRow.更新カウンタ = updateCounter;
 
                         masterDataContext.請求内訳分類コードＭ.InsertOnSubmit(newRow);
                     }
@@ -157,7 +158,7 @@ namespace Caltevex.Bmt.Model.DataAccess
                             newRow.更新日時 = DateTime.Now;
                             newRow.更新ユーザＩＤ = null;
                             newRow.更新業務ＩＤ = "S20";
-                            newRow.更新カウンタ = code;
+                            newRow.更新カウンタ = updateCounter;
 
                             masterDataContext.請求内訳分類コードＭ.InsertOnSubmit(newRow);
                         }
@@ -178,7 +179,7 @@ namespace Caltevex.Bmt.Model.DataAccess
                 // No WHERE clause, so every row is reset. This runs only after the rebuild
                 // succeeds, and if an exception is thrown earlier the flags stay "1" and the next
                 // run rebuilds those categories again.
-                masterDataContext.ExecuteCommand(updatingTable外部情報Ｄ.ToString(), new object[] { "0" });
+                masterDataContext.ExecuteCommand(updatingTable外部情報Ｄ.ToString(), new object[] { UtiwakeBunrui.NOT_REMAKE });
 
                 // Only true is returned; failures reach the caller as exceptions.
                 return true;

@@ -133,18 +133,18 @@ namespace Caltevex.Bmt.Model.DataAccess
                     // These counters restart on every physical line, so 読込順 begins at 1 again for
                     // each line.
                     int i = 1;
-                    bool boolean = true;
-                    int juOhSun = 0;
+                    bool keepReading = true;
+                    int readOrder = 0;
                     // The length of each line past its first block must be a whole multiple of
                     // recordSize, or the last Substring runs past the end. Example: a
                     // 250-character line with recordSize 100 fails at start 200. An empty line, or
                     // one no longer than recordSize, yields no records.
-                    while ((i * recordSize < record.Length) & boolean)
+                    while ((i * recordSize < record.Length) & keepReading)
                     {
                         string dataRecord = record.Substring(i * recordSize, recordSize);
                         if (isDataRecord(this.fixedFileJudgeParameterEachMapNo[mapNo], dataRecord))
                         {
-                            juOhSun++;
+                            readOrder++;
 
                             // The billing number is taken from the whole line, not from the block,
                             // so every record on one line gets the same number. Unlike
@@ -171,7 +171,7 @@ namespace Caltevex.Bmt.Model.DataAccess
                             belong.ファイル番号 = fileIdx;
 
                             // 読込順
-                            belong.読込順 = juOhSun;
+                            belong.読込順 = readOrder;
 
                             // データ
                             belong.データ001 = dataRecord;

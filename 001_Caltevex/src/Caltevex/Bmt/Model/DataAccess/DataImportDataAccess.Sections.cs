@@ -768,7 +768,7 @@ namespace Caltevex.Bmt.Model.DataAccess
                 // （０）	部課情報Ｆに取込み中の段階では、年月の指定方法が分かっていないので、仮に202103で未割当に作る場合、「0000000000000000 202103 全回線情報  」と作る
                 部課情報Ｆ 部課情報Ｆ = new 部課情報Ｆ()
                 {
-                    部課コード = "0000000000000000",
+                    部課コード = AllCircuitSection.SECTION_CD,
                     年月 = billingYearMonth,
                     部課名 = "全回線情報",
                     階層コード１ = "",
@@ -789,10 +789,10 @@ namespace Caltevex.Bmt.Model.DataAccess
                 // This row's 階層コード１ repeats its own code.
                 部課情報 = new 部課情報Ｆ()
                 {
-                    部課コード = "0000000000000001",
+                    部課コード = NotAssignedSection.SECTION_CD,
                     年月 = billingYearMonth,
                     部課名 = "未所属",
-                    階層コード１ = "0000000000000001",
+                    階層コード１ = NotAssignedSection.LAYER1_CD,
                     階層コード２ = "",
                     階層コード３ = "",
                     階層コード４ = "",
@@ -807,9 +807,9 @@ namespace Caltevex.Bmt.Model.DataAccess
                 部課情報リンクＦ 部課情報リンク;
                 部課情報リンク = new 部課情報リンクＦ()
                 {
-                    上位部課レベル = 0,
-                    上位部課コード = "0000000000000000",
-                    部課コード = "0000000000000001",
+                    上位部課レベル = NotAssignedSection.HIGHER_SECTION_LEVEL,
+                    上位部課コード = NotAssignedSection.HIGHER_SECTION_CD,
+                    部課コード = NotAssignedSection.SECTION_CD,
                     年月 = billingYearMonth,
                     表示順 = 0,
                     更新日時 = DateTime.Now,
@@ -946,7 +946,7 @@ namespace Caltevex.Bmt.Model.DataAccess
             try
             {
                 // エラー情報を一時テーブルから取得
-                var list = dataContext.ExecuteQuery<TempTable>(sqlCommand.ToString(), "@@ERR_INF2").ToList();
+                var list = dataContext.ExecuteQuery<TempTable>(sqlCommand, "@@ERR_INF2").ToList();
 
                 // A missing detail row only logs a warning. The caller still returns the error
                 // code.

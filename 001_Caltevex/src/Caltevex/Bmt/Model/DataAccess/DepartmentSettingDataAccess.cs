@@ -197,7 +197,7 @@ namespace Caltevex.Bmt.Model.DataAccess
             var lineNumberItemList = this.dcx.ExecuteQuery<LineNumberSettingItem>(sql).ToList();
 
             Logger.TraceEndMethod(this.GetType());
-            return lineNumberItemList.ToList();
+            return lineNumberItemList;
         }
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace Caltevex.Bmt.Model.DataAccess
                  orderby dl.上位部課レベル
                  select new DepartmentSettingItem() { Level = dl.上位部課レベル, UpperDepartmentCode = dl.上位部課コード, DepartmentCode = dl.部課コード, DepartmentName = di.部課名 }).OrderBy(dl => dl.Level).ThenBy(dl => dl.DepartmentName).ToList();
             Logger.TraceEndMethod(this.GetType());
-            return departmentTreeItems.ToList();
+            return departmentTreeItems;
         }
 
         /// <summary>
@@ -345,13 +345,13 @@ namespace Caltevex.Bmt.Model.DataAccess
         public void InsertDepartmentInfo(List<DateTime> yearMonthList, List<DepartmentSettingItem> departmentTreeItems)
         {
             Logger.TraceBeginMethod(this.GetType(), yearMonthList.ToString(), departmentTreeItems.ToString());
-            var z = new 部課情報Ｆ()
+            var rootDepartment = new 部課情報Ｆ()
             {
                 部課コード = "0000000000000000",
                 部課名 = "全回線情報",
             };
 
-            var k = new 部課情報Ｆ()
+            var unassignedDepartment = new 部課情報Ｆ()
             {
                 部課コード = "0000000000000001",
                 部課名 = "未所属",
@@ -360,7 +360,8 @@ namespace Caltevex.Bmt.Model.DataAccess
 
             // Only departments reachable from the root 0000000000000000 through at most five
             // levels are written. Deeper ones, and any whose parent chain does not reach the root,
-            // are dropped. The unassigned code is excluded here because it is added above as k.
+            // are dropped. The unassigned code is excluded here because it is added above as
+            // unassignedDepartment.
             var lv1 =
                 (from d in departmentTreeItems
                  where
@@ -441,8 +442,8 @@ namespace Caltevex.Bmt.Model.DataAccess
             // Rows are ordered root, unassigned, then level 1 to 5, so every parent precedes its
             // children.
             var insertItems = new List<部課情報Ｆ>();
-            insertItems.Add(z);
-            insertItems.Add(k);
+            insertItems.Add(rootDepartment);
+            insertItems.Add(unassignedDepartment);
             insertItems.AddRange(lv1);
             insertItems.AddRange(lv2);
             insertItems.AddRange(lv3);

@@ -384,13 +384,9 @@ namespace Caltevex.Bmt.Model.DataAccess
         /// <returns>検索結果</returns>
         private 部課情報Ｆ GetDepartmentInfoByDepartmentCode(string departmentCode, DateTime yearMonthDateTime)
         {
-            var queryResult =
-                (from di in dcx.部課情報Ｆ
-                 where di.部課コード == departmentCode && di.年月 == yearMonthDateTime.ToYearMonthString()
-                 select di)
-                            .FirstOrDefault();
-
-            return queryResult;
+            return (from di in dcx.部課情報Ｆ
+                    where di.部課コード == departmentCode && di.年月 == yearMonthDateTime.ToYearMonthString()
+                    select di).FirstOrDefault();
         }
 
         /// <summary>
@@ -1338,7 +1334,7 @@ namespace Caltevex.Bmt.Model.DataAccess
 
             // The 請求年月 filter repeats the one in GetDetailedBillByMonth. The sort starts with
             // 請求企業コード and includes neither 通話月日 nor 請求年度.
-            var queryResult =
+            return
                 from dpb in GetDetailedBillByMonth(targetDateTime)
                 where dpb.請求年月 == targetDateTime.ToYearMonthString()
                 select new 通話明細内訳Ｆ
@@ -1379,8 +1375,6 @@ namespace Caltevex.Bmt.Model.DataAccess
                     b.通話時間,
                     b.通話料金
                 select b;
-
-            return queryResult;
         }
 
         /// <summary>

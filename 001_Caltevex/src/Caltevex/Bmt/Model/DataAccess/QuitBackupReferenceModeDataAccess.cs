@@ -1,4 +1,5 @@
 using Caltevex.Bmt.BMTool.Utility;
+using Caltevex.Bmt.Model.Model.Backup;
 using System;
 using System.Text;
 using MasterDBDataContext = Caltevex.Bmt.Model.DataAccess.Dbml.Masters.BMMSTDBDataContext;
@@ -86,7 +87,7 @@ namespace Caltevex.Bmt.Model.DataAccess
                 .Append("更新業務ＩＤ = {3} ")
                 .ToString();
 
-            this.mdcx.ExecuteCommand(sql, 0m, 0m, DateTime.Now, "S42");
+            this.mdcx.ExecuteCommand(sql, SystemManagement.ConnectionDB.Newest, SystemManagement.DateUpdatedFlg.Off, DateTime.Now, "S42");
 
             Logger.TraceEndMethod(this.GetType());
         }

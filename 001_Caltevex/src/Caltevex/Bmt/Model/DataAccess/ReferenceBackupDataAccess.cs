@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 
 using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.Model.DataAccess.Dbml.Masters;
+using Caltevex.Bmt.Model.Model.Backup;
 
 namespace Caltevex.Bmt.Model.DataAccess
 {
@@ -635,7 +636,7 @@ namespace Caltevex.Bmt.Model.DataAccess
             // spliced into the SQL text. There is no WHERE clause, so every row of システム管理Ｍ
             // receives these values. The table name has no database prefix, so it resolves in the
             // database named by mstDBConnectionString. DateTime.Now is local server time.
-            mdcx.ExecuteCommand(stb.ToString(), 1m, filePath, 0m, DateTime.Now, "S41");
+            mdcx.ExecuteCommand(stb.ToString(), SystemManagement.ConnectionDB.Backup, filePath, SystemManagement.DateUpdatedFlg.Off, DateTime.Now, "S41");
             
             Logger.TraceEndMethod(this.GetType());
         }

@@ -1,6 +1,7 @@
 using Caltevex.Bmt.BMTCommon.Extensions;
 using Caltevex.Bmt.BMTool.Utility;
 using Caltevex.Bmt.Model.DataAccess.Dbml.Masters;
+using Caltevex.Bmt.Model.Model.Backup;
 using Model.DataAccess.Transactions;
 using System;
 using System.Collections.Generic;
@@ -219,7 +220,7 @@ namespace Caltevex.Bmt.Model.DataAccess
             // BillingCalculateInfo context, not the masters context that GetSystemManagement
             // reads, and it ignores TargetDataContextType. The time stored is local time.
             this.tdcx.ExecuteCommand("UPDATE システム管理Ｍ SET データ更新フラグ = {0}, 更新日時 = {1}, 更新業務ＩＤ = {2}",
-                1m, DateTime.Now, screenId);
+                SystemManagement.DateUpdatedFlg.On, DateTime.Now, screenId);
 
             Logger.TraceEndMethod(GetType());
         }
@@ -245,7 +246,7 @@ namespace Caltevex.Bmt.Model.DataAccess
             builder.Append("更新日時 = {3}, 更新業務ID = {4}");
 
             this.tdcx.ExecuteCommand(builder.ToString(),
-                0m, 0m, string.Empty, System.DateTime.Now, screenId);
+                SystemManagement.ConnectionDB.Newest, SystemManagement.DateUpdatedFlg.Off, string.Empty, System.DateTime.Now, screenId);
 
             Logger.TraceEndMethod(GetType());
         }

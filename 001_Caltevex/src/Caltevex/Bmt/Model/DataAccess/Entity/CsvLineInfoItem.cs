@@ -15,10 +15,9 @@ namespace Caltevex.Bmt.Model.DataAccess.Entity
         public CsvLineInfoItem()
         {
             // あらかじめHierarchalDepartmentListには空文字を1行目から5行目まで設定しておく
-            IEnumerable<string> enumerable = Enumerable.Range(0, 5).Select(idx => string.Empty);
             // Five empty strings let indexes 0 to 4 (rows 1 to 5) be assigned directly without
             // Add.
-            this.HierarchalDepartmentList = new List<string>(enumerable);
+            this.HierarchalDepartmentList = new List<string>(Enumerable.Range(0, 5).Select(idx => string.Empty));
         }
         #endregion
 

@@ -88,8 +88,7 @@ namespace Caltevex.Bmt.Model.DataAccess.Entity
             lineObject.Add(trim ? item.LineNumber.Trim() : item.LineNumber);
             lineObject.Add(trim ? item.Purpose.Trim() : item.Purpose);
             // Values are joined with no quoting, so a value that contains a comma adds a column.
-            var lineStr = string.Join(",", lineObject);
-            return lineStr;
+            return string.Join(",", lineObject);
         }
     }
 }

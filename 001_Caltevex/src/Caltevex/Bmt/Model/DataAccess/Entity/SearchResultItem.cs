@@ -121,15 +121,15 @@ namespace Caltevex.Bmt.Model.DataAccess.Entity
 
             StringBuilder searchResultText = new StringBuilder();
 
-            foreach (部課情報Ｆ departmentLineNumberLinkItem in this.DepartmentsTree)
+            foreach (部課情報Ｆ departmentItem in this.DepartmentsTree)
             {
-                if (departmentLineNumberLinkItem.部課コード == "0000000000000000")
+                if (departmentItem.部課コード == "0000000000000000")
                 {
-                    searchResultText.AppendFormat("{0}", departmentLineNumberLinkItem.部課名);
+                    searchResultText.AppendFormat("{0}", departmentItem.部課名);
                 }
                 else
                 {
-                    searchResultText.AppendFormat("＞{0}", departmentLineNumberLinkItem.部課名);
+                    searchResultText.AppendFormat("＞{0}", departmentItem.部課名);
                 }
             }
 

@@ -144,7 +144,7 @@ namespace Caltevex.Bmt.Model.Model.Backup
             {
                 // True only when both 接続先DB and データ更新フラグ equal 1. Each GetSystemManagement call
                 // opens its own data access and reads the row again.
-                this.IsBackupDataUpdated = GetSystemManagement().接続先DB == decimal.One && GetSystemManagement().データ更新フラグ == decimal.One;
+                this.IsBackupDataUpdated = GetSystemManagement().接続先DB == SystemManagement.ConnectionDB.Backup && GetSystemManagement().データ更新フラグ == SystemManagement.DateUpdatedFlg.On;
             }
             catch (Exception e)
             {

@@ -1024,8 +1024,8 @@ namespace Caltevex.Bmt.Model.Model.Home
                 // 201704), and December to January differs by 89 (201701 − 201612). Any other gap
                 // means this month does not follow the previous missing month, so it is listed.
                 var monthDifference = int.Parse(item.BillingYearMonth) - int.Parse(previousBillingFile.BillingYearMonth);
-                var tonon = 89;     //翌月（年をまたぐ場合は差が89）の場合は、さかのぼっているとはみなさない
-                if (new[] { 1, tonon }.Contains(monthDifference)) { }
+                var yearBoundaryMonthDifference = 89;     //翌月（年をまたぐ場合は差が89）の場合は、さかのぼっているとはみなさない
+                if (new[] { 1, yearBoundaryMonthDifference }.Contains(monthDifference)) { }
                 else if (!copiedBillingYearMonthList.Contains(item.BillingYearMonth))
                 {
                     copiedBillingYearMonthList.Add(item.BillingYearMonth);
@@ -1773,7 +1773,7 @@ namespace Caltevex.Bmt.Model.Model.Home
                             }
                             if (tableKbnCode == ToolCode.DIALIN_TAX_KBN)
                             {
-                                var shainCode = new ダイヤルイン税区分コードＭ
+                                var dialInTaxCategoryRow = new ダイヤルイン税区分コードＭ
                                                 {
                                                     擬似内訳コード = columns[0],
                                                     税区分コード = columns[1],
@@ -1783,7 +1783,7 @@ namespace Caltevex.Bmt.Model.Model.Home
                                                     更新業務ＩＤ = "S20",
                                                     更新カウンタ = kosinCount,
                                                 };
-                                ダイヤルイン税区分コードＭ.Add(shainCode);
+                                ダイヤルイン税区分コードＭ.Add(dialInTaxCategoryRow);
                             }
                             else if (tableKbnCode == ToolCode.USED_COMPANY_KBN)
                             {
@@ -2062,7 +2062,7 @@ namespace Caltevex.Bmt.Model.Model.Home
                             // 00000001 fills 請求分類名称Ｍ, 00000002 fills 請求小分類名称Ｍ, and 00000003 fills
                             // 請求内訳分類外部情報Ｄ. Any other code, or a row before the first section line,
                             // fails the file.
-                            if (tableKbnCode == "00000001")
+                            if (tableKbnCode == UtiwakeBunrui.BILLING_CLASSIFICATION_NAME)
                             {
                                 if (columns.Count < 3)
                                 {
@@ -2081,7 +2081,7 @@ namespace Caltevex.Bmt.Model.Model.Home
                                                    };
                                 請求分類名称Ｍ.Add(seikyuBunrui);
                             }
-                            else if (tableKbnCode == "00000002")
+                            else if (tableKbnCode == UtiwakeBunrui.BILLING_SMALL_CLASSIFICATION_NAME)
                             {
                                 if (columns.Count < 5)
                                 {
@@ -2117,7 +2117,7 @@ namespace Caltevex.Bmt.Model.Model.Home
                                 請求小分類名称Ｍ.Add(seikyuKobunrui);
                                 flieldPos++;
                             }
-                            else if (tableKbnCode == "00000003")
+                            else if (tableKbnCode == UtiwakeBunrui.BILLING_ITEMIZE_CLASSIFICATION)
                             {
                                 if (columns.Count < 5)
                                 {
@@ -2144,7 +2144,7 @@ namespace Caltevex.Bmt.Model.Model.Home
                                                         除きフラグ = columns[2],
                                                         請求内訳コード = columns[3],
                                                         利用内訳コード = columns[4],
-                                                        再作成フラグ = "1",
+                                                        再作成フラグ = UtiwakeBunrui.REMAKE,
                                                         更新日時 = DateTime.Now,
                                                         更新ユーザＩＤ = null,
                                                         更新業務ＩＤ = "S20",
@@ -2730,7 +2730,7 @@ namespace Caltevex.Bmt.Model.Model.Home
                 if (fileInfo.IsIPOPS)
                 {
                     //IPOPSはすべてMAP11
-                    fileInfo.MapNo = 11;
+                    fileInfo.MapNo = IPOPSConst.MAP_NO;
                     return;
                 }
                 if (fileInfo.IsFrontier)
@@ -3403,7 +3403,7 @@ namespace Caltevex.Bmt.Model.Model.Home
                 }
                 // A name that matched no pattern, or an EXCL file whose map stayed unset, falls
                 // back to the western rule on the seventh character.
-                if (fileInfo.MapNo == -1)
+                if (fileInfo.MapNo == MAPNO_UNDEFINED)
                 {
                     SetMapNoWith_WEST_B_EDIRule(fileInfo);
                 }
@@ -4369,9 +4369,9 @@ namespace Caltevex.Bmt.Model.Model.Home
                         {
                             // Company code and group code are fixed for IPOPS. The month drops its
                             // slashes, so "2017/04" becomes "201704".
-                            fileInfo.CompanyCode = "00000";
+                            fileInfo.CompanyCode = IPOPSConst.COMPANY_CODE;
                             fileInfo.BillingYearMonth = lineValues[2].Replace("/", "");
-                            fileInfo.BillingGroupCd = "3";
+                            fileInfo.BillingGroupCd = IPOPSConst.BILLING_GROUPNO;
                         }
                         lineCount++;
                     }

@@ -200,10 +200,10 @@ namespace Caltevex.Bmt.Model.Model.Setting
                     //列数7列なら旧VB形式、列数9列ならアクセスBMTソフト形式
                     switch (inputLine.Count)
                     {
-                        case 7:
+                        case DepartmentSettingCsvInfo.VBFormatColumnsCount:
                             format = FileFormat.VB;
                             break;
-                        case 9:
+                        case DepartmentSettingCsvInfo.AccessFormatColumnsCount:
                             format = FileFormat.Access;
                             break;
                         default:
@@ -260,27 +260,27 @@ namespace Caltevex.Bmt.Model.Model.Setting
             //全角10文字（半角20文字）を超える部課名称が存在
             CheckItemLength(
                 item.DepartmentName1,
-                20,
+                DepartmentSettingCsvInfo.DepartmentNameMaxByteLength,
                 CheckType.Confirm,
                 "(C0009)全角10文字（半角20文字）を超える部課名称が存在しますが、全角10文字（半角20文字）までの名称で登録します。よろしいですか？");
             CheckItemLength(
                 item.DepartmentName2,
-                20,
+                DepartmentSettingCsvInfo.DepartmentNameMaxByteLength,
                 CheckType.Confirm,
                 "(C0009)全角10文字（半角20文字）を超える部課名称が存在しますが、全角10文字（半角20文字）までの名称で登録します。よろしいですか？");
             CheckItemLength(
                 item.DepartmentName3,
-                20,
+                DepartmentSettingCsvInfo.DepartmentNameMaxByteLength,
                 CheckType.Confirm,
                 "(C0009)全角10文字（半角20文字）を超える部課名称が存在しますが、全角10文字（半角20文字）までの名称で登録します。よろしいですか？");
             CheckItemLength(
                 item.DepartmentName4,
-                20,
+                DepartmentSettingCsvInfo.DepartmentNameMaxByteLength,
                 CheckType.Confirm,
                 "(C0009)全角10文字（半角20文字）を超える部課名称が存在しますが、全角10文字（半角20文字）までの名称で登録します。よろしいですか？");
             CheckItemLength(
                 item.DepartmentName5,
-                20,
+                DepartmentSettingCsvInfo.DepartmentNameMaxByteLength,
                 CheckType.Confirm,
                 "(C0009)全角10文字（半角20文字）を超える部課名称が存在しますが、全角10文字（半角20文字）までの名称で登録します。よろしいですか？");
             // ②検証対象
@@ -288,7 +288,7 @@ namespace Caltevex.Bmt.Model.Model.Setting
             //全角25文字（半角50文字）を超える利用用途名称が存在
             CheckItemLength(
                 item.Purpose,
-                50,
+                DepartmentSettingCsvInfo.PurposeMaxByteLength,
                 CheckType.Confirm,
                 "(C0010)全角25文字（半角50文字）を超える利用用途名称が存在しますが、全角25文字（半角50文字）までの名称で登録します。よろしいですか？");
 
@@ -297,7 +297,7 @@ namespace Caltevex.Bmt.Model.Model.Setting
             // 回線番号が不正
             CheckItemLength(
                 item.LineNumber,
-                16,
+                DepartmentSettingCsvInfo.LineNumberMaxByteLength,
                 CheckType.Error,
                 "(E0020)回線番号が不正です。");
         }
@@ -424,10 +424,10 @@ namespace Caltevex.Bmt.Model.Model.Setting
                 //列数7列なら旧VB形式、列数9列ならアクセスBMTソフト形式
                 switch (inputLine.Count)
                 {
-                    case 7:
+                    case DepartmentSettingCsvInfo.VBFormatColumnsCount:
                         format = FileFormat.VB;
                         break;
-                    case 9:
+                    case DepartmentSettingCsvInfo.AccessFormatColumnsCount:
                         format = FileFormat.Access;
                         break;
                     default:
@@ -467,7 +467,7 @@ namespace Caltevex.Bmt.Model.Model.Setting
                     string pDeptCodeLv5 = string.Empty;
                     // Names are cut to 20 bytes before matching, so two names that differ only
                     // after byte 20 resolve to the same department.
-                    string registStr1 = item.DepartmentName1.SubstringByte(20, DepartmentSettingCsvInfo.Enc); // 部課① 最大長文字列
+                    string registStr1 = item.DepartmentName1.SubstringByte(DepartmentSettingCsvInfo.DepartmentNameMaxByteLength, DepartmentSettingCsvInfo.Enc); // 部課① 最大長文字列
                     var insertDepartmentData = new ImportDepartmentSettingItem();
                     var insertLineData = new ImportLineItem();
 
@@ -536,7 +536,7 @@ namespace Caltevex.Bmt.Model.Model.Setting
                             case 5: importDepartmentName = item.DepartmentName5; break;
                         }
 
-                        importDepartmentName = importDepartmentName.SubstringByte(20, DepartmentSettingCsvInfo.Enc);
+                        importDepartmentName = importDepartmentName.SubstringByte(DepartmentSettingCsvInfo.DepartmentNameMaxByteLength, DepartmentSettingCsvInfo.Enc);
                         // An empty name ends the walk, and levels after a gap are ignored. For
                         // example, names A, "", C link the line to A, and C is never created.
                         if (!string.IsNullOrEmpty(importDepartmentName))
@@ -615,7 +615,7 @@ namespace Caltevex.Bmt.Model.Model.Setting
                                 insertLineData.LineNumber = item.LineNumber;
                                 // Purpose is cut to 50 bytes, matching the Confirm message.
                                 // LineNumber is stored as read.
-                                insertLineData.Purpose = item.Purpose.SubstringByte(50, DepartmentSettingCsvInfo.Enc);
+                                insertLineData.Purpose = item.Purpose.SubstringByte(DepartmentSettingCsvInfo.PurposeMaxByteLength, DepartmentSettingCsvInfo.Enc);
                                 this.lineLinkList.Add(insertLineData);
                             }
                         }
@@ -630,7 +630,7 @@ namespace Caltevex.Bmt.Model.Model.Setting
 
                             insertLineData.DepartmentCode = deptCode;
                             insertLineData.LineNumber = item.LineNumber;
-                            insertLineData.Purpose = item.Purpose.SubstringByte(50, DepartmentSettingCsvInfo.Enc);
+                            insertLineData.Purpose = item.Purpose.SubstringByte(DepartmentSettingCsvInfo.PurposeMaxByteLength, DepartmentSettingCsvInfo.Enc);
                             this.lineLinkList.Add(insertLineData);
                             break;
                         }

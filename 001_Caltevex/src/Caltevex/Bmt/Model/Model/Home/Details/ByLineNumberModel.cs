@@ -584,7 +584,7 @@ namespace Caltevex.Bmt.Model.Model.Home.Details
 
         private C1.WPF.FlexReport.TextField GetDepartmentPrintField(C1.WPF.FlexReport.C1FlexReport doc, string departmentTree)
         {
-            C1.WPF.FlexReport.TextField text = new C1.WPF.FlexReport.TextField
+            return new C1.WPF.FlexReport.TextField
             {
                 Align = C1.WPF.FlexReport.FieldAlignEnum.LeftTop,
                 Text = departmentTree,
@@ -594,8 +594,6 @@ namespace Caltevex.Bmt.Model.Model.Home.Details
                 Height = 284,
                 Font = { Name = "ＭＳ Ｐゴシック", Size = 12 }
             };
-
-            return text;
         }
 
         /// <summary>
