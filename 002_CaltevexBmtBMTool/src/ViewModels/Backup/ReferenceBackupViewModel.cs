@@ -188,6 +188,9 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Backup
                 }
                 _BackupFileSelectedItem = value;
                 this.RaisePropertyChanged("BackupFileSelectedItem");
+
+                // CanReference reads this item, which the list box may set after the index.
+                ReferenceCommand.RaiseCanExecuteChanged();
             }
         }
 

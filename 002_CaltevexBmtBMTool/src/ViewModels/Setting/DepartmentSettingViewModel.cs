@@ -335,10 +335,12 @@ namespace Caltevex.Bmt.BMTool.ViewModels.Setting
             }
             else
             {
-                selectedDepartmentItem.ParentItem.Items.Remove(selectedDepartmentItem);
+                // The parent is taken before the removal, which clears the item's ParentItem.
+                C1TreeViewItem parentDepartmentItem = selectedDepartmentItem.ParentItem;
+                parentDepartmentItem.Items.Remove(selectedDepartmentItem);
                 // Selection moves to the parent so the tree keeps a selected item after the
                 // removal.
-                selectedDepartmentItem.ParentItem.IsSelected = true;
+                parentDepartmentItem.IsSelected = true;
             }
 
             // Parse again so the removed subtree also disappears from _departmentSettingItems.
